@@ -1,0 +1,34 @@
+using System;
+
+using UnityEngine;
+#if UNITY_5 || UNITY_2018_3_OR_NEWER
+#else
+using UnityEngine.iOS;
+#endif
+
+namespace ELLEDEX.AndroidPlugin
+{
+	public static class Analytics
+	{
+		public static bool track(string page)
+		{
+			AndroidJNI.AttachCurrentThread();
+			IntPtr cls = AndroidJNI.FindClass("up/Analytics");
+			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "track", "(Ljava/lang/String;)Z");
+			jvalue[] args = new jvalue[1];
+			args[0].l = AndroidJNI.NewStringUTF(page);
+			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		}
+
+		public static bool trackAndDispatch(string page)
+		{
+			AndroidJNI.AttachCurrentThread();
+			IntPtr cls = AndroidJNI.FindClass("up/Analytics");
+			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "trackAndDispatch", "(Ljava/lang/String;)Z");
+			jvalue[] args = new jvalue[1];
+			args[0].l = AndroidJNI.NewStringUTF(page);
+			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		}
+
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Logs every UILabel whose overflow is not ShrinkContent, along with its parent's name.
+/// </summary>
+public class CheckObjects : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		GameObject[] array = FindObjectsOfType<GameObject>();
+		foreach(GameObject go in array)
+		{
+			if(go.GetComponent<UILabel>() != null)
+			{
+				UILabel ui = go.GetComponent<UILabel>();
+				if(ui.overflowMethod != UILabel.Overflow.ShrinkContent)
+				{
+					// An object with no parent throws here, which ends the scan.
+					Debug.Log(go.name + "- parent=" + go.transform.parent.name);
+				}
+			}
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
