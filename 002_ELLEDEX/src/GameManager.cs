@@ -636,7 +636,7 @@ public class GameManager : MonoBehaviour {
       PluginScriptBase.Instance.submitScore(0,VarsManager.Instance.getHighScore());
     }
     
-    CloudManager.instance.saveValues();
+    ELLEDEX.Managers.CloudManager.Instance.saveCloud();
 
     bool fbScorePosted = false;
 
@@ -1051,9 +1051,9 @@ public class GameManager : MonoBehaviour {
       // The -9999 sentinel empties the purse instead of subtracting, so both HUD gauges are
       // recomputed from zero here and the threshold flags below are left as they were.
       float percentLeft1 = Mathf.Min(1, (float)(this.money) / (float)coinsForContinue);
-      float percentLeft2 = Mathf.Min(1, (float)(this.money) / (float)coinsForSuperMan);
+      float percentLeftSuperMan = Mathf.Min(1, (float)(this.money) / (float)coinsForSuperMan);
       Debug.Log("this.money=" + this.money + " percent continue=" + percentLeft1 +"coins for continue=" + coinsForContinue);
-      HudManager.instance.putPercentContinue(percentLeft2, percentLeft1);
+      HudManager.instance.putPercentContinue(percentLeftSuperMan, percentLeft1);
       return;
     }
     

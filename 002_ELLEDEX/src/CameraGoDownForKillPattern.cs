@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraGoDownForKillPattern : MonoBehaviour
+{
+	public static CameraGoDownForKillPattern instance;
+}

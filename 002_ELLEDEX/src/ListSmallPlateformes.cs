@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ListSmallPlateformes : MonoBehaviour
+{
+	public List<SmallPlateforme> smallPlateformes = new List<SmallPlateforme>();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ManagerMenus : MonoBehaviour
+{
+	public static ManagerMenus Instance;
+	public GameObject facebookOn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerHealth : MonoBehaviour
+{
+	public void setIntouchable() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerVisual : MonoBehaviour
+{
+	public static bool forceGreenColor;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class tourne : MonoBehaviour
+{
+	public static void init() { }
+}
