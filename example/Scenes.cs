@@ -13,12 +13,13 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.RegisterScene(Intro, "Intro", () => { Services(); IntroScreen(); });
-		Engine.RegisterScene(Game, "Game", () => { Services(); GameScene(); FacebookUI(); RateDialog(); });
+		Engine.RegisterScene(Game, "Game", () => { Services(); GameUI(); GameScene(); FacebookUI(); RateDialog(); });
 	}
 
 	/// <summary>The managers that every scene holds (they keep one instance across scenes).</summary>
 	static partial void Services();
 	static partial void IntroScreen();
+	static partial void GameUI();
 	static partial void GameScene();
 	static partial void FacebookUI();
 	static partial void RateDialog();
