@@ -466,6 +466,7 @@ public class GameManager : MonoBehaviour {
 
       if(speedUp) {
         if(Timer.getTime() - speedUpTimeStart > instance.speedUpDuration) {
+          stopSpeedUp();
         }
       }
     }

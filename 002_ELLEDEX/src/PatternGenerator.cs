@@ -1,6 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ELLEDEX.Utils;
 
+/// <summary>
+/// Holds the prefabs of the pooled game objects (bubbles, enemies, coins, explosions) and the coins in
+/// play. The Spawner only hands out copies of prefabs it was given first.
+/// </summary>
 public class PatternGenerator : MonoBehaviour
 {
 	public static PatternGenerator instance;
@@ -10,4 +15,12 @@ public class PatternGenerator : MonoBehaviour
 	public GameObject ennemiPrefab;
 	public GameObject explosionPrefab;
 	public GameObject explosionSPrefab;
+	public GameObject coinPrefab;
+
+	void Awake()
+	{
+		instance = this;
+		foreach(GameObject prefab in new GameObject[] { bombExplosionPrefab, clonePrefab, ennemiPrefab, explosionPrefab, explosionSPrefab, coinPrefab })
+			Spawner.InitPrefab(prefab);
+	}
 }
