@@ -20,9 +20,10 @@ public class RandomLevel : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		Spawner.InitPrefab(plateformPrefab);
-		Spawner.InitPrefab(listPrefab, 2);
-		Spawner.InitPrefab(smallPrefab, nbSmallPlateformes);
+		// About the lines of two screens.
+		Spawner.InitPrefab(plateformPrefab, 10);
+		Spawner.InitPrefab(listPrefab, 20);
+		Spawner.InitPrefab(smallPrefab, 10 * nbSmallPlateformes);
 	}
 
 	void Update()
