@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// The game's UI: the HUD root (its first child the HUD camera), the pause and game-over roots
+	/// under UIGameManager, the SoundManager with one AudioSource per sound and music the code plays,
+	/// ManagerAch and GlobalManager.
+	/// </summary>
+	static partial void GameUI()
+	{
+		GameObject ui = New("UIGame", null, typeof(GlobalManager), typeof(ManagerAch));
+		UIGameManager game = ui.AddComponent<UIGameManager>();
+		T Widget<T>(string name, GameObject parent) where T : Component { return New(name, parent, typeof(T)).GetComponent<T>(); }
+
+		game.UIRootHUDDisplay = New("UIRootHUDDisplay", ui);
+		New("HUDCamera", game.UIRootHUDDisplay, typeof(Camera), typeof(UICamera));
+		HudManager hud = game.UIRootHUDDisplay.AddComponent<HudManager>();
+		hud.labelDistance = Widget<UILabel>("distance", game.UIRootHUDDisplay);
+		hud.jaugeSpeed = Widget<UISlider>("jaugeSpeed", game.UIRootHUDDisplay);
+		hud.horloge = New("horloge", game.UIRootHUDDisplay, typeof(UISprite));
+		hud.horloge.SetActive(false);
+		hud.labelMoney = Widget<UILabel>("money", game.UIRootHUDDisplay);
+		hud.jaugeSuperMan = Widget<UISlider>("jaugeSuperMan", game.UIRootHUDDisplay);
+		hud.jaugeContinue = Widget<UISlider>("jaugeContinue", game.UIRootHUDDisplay);
+		hud.continueContinue = hud.jaugeContinue.gameObject;
+		hud.popUp = New("popUpBeaten", game.UIRootHUDDisplay);
+		hud.popUpName = Widget<UILabel>("name", hud.popUp);
+		hud.popUpSuperMan = New("tutoSuperMan", hud.popUp, typeof(UILabel));
+		hud.popUpContinue = New("tutoContinue", hud.popUp, typeof(UILabel));
+		hud.popUp.SetActive(false);
+		hud.scoreLines = New("scoreLines").transform;
+		hud.scoreLinePrefab = Prefab("scoreLine", typeof(UILabel), typeof(UITexture));
+
+		game.UIRootPause = New("UIRootPause", ui, typeof(UILabel));
+		game.UIRootGameOver = New("UIRootGameOver", ui);
+		UIRootGameOverManager over = game.UIRootGameOver.AddComponent<UIRootGameOverManager>();
+		over.continueOffer = New("continueOffer", game.UIRootGameOver, typeof(UILabel));
+		over.finalGameOver = New("finalGameOver", game.UIRootGameOver, typeof(UILabel));
+		over.labelDistance = Widget<UILabel>("distance", game.UIRootGameOver);
+		over.labelBest = Widget<UILabel>("best", game.UIRootGameOver);
+		over.labelMoney = Widget<UILabel>("money", game.UIRootGameOver);
+
+		GameObject sounds = New("SoundManager", null, typeof(SoundManager));
+		foreach (string name in new[] { "sfx_ingame_coin", "sfx_ingame_magnet_coin", "sfx_menu_pause", "sfx_ingame_bonus_bonus_fast_off",
+			"sfx_ingame_loosebubble", "sfx_ingame_bonus_bonus_fast_on", "sfx_ingame_bonus_bomb", "sfx_ingame_bonus_superman_on", "sfx_ingame_superman" })
+			New(name, sounds, typeof(AudioSource));
+		foreach (string name in new[] { "music_menu_loop", "music_ingame", "sfx_ingame_fast_loop" })
+			Widget<AudioSource>(name, sounds).loop = true;
+	}
+}
