@@ -21,6 +21,6 @@ public class PatternGenerator : MonoBehaviour
 	{
 		instance = this;
 		foreach(GameObject prefab in new GameObject[] { bombExplosionPrefab, clonePrefab, ennemiPrefab, explosionPrefab, explosionSPrefab, coinPrefab })
-			Spawner.InitPrefab(prefab);
+			Spawner.InitPrefab(prefab, 10);
 	}
 }
