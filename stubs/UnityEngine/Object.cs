@@ -189,7 +189,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			var c = (Component)Activator.CreateInstance(type);
+			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			Cloner.FillSerializable(c);
 			components.Add(c);
