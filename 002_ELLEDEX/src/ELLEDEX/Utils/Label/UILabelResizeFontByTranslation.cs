@@ -36,7 +36,7 @@ namespace ELLEDEX.Utils.Label
 		// Use this for initialization
 		void Start()
 		{
-			// Codes are compared exactly, so "zhcn" and "ptbr" must match TextManager's code
+			// Codes are compared exactly, so "zh-rcn" and "pt-br" must match TextManager's code
 			// character for character. Only x and y are scaled; z is kept.
 			if (TextManager.GetLang() == "ja")
 			{
@@ -50,7 +50,7 @@ namespace ELLEDEX.Utils.Label
 				if (KoreanResize < 100)
 					transform.localScale = new Vector3(transform.localScale.x * (KoreanResize / 100), transform.localScale.y * (KoreanResize / 100), transform.localScale.z);	
 			}
-			else if (TextManager.GetLang() == "zhcn")
+			else if (TextManager.GetLang() == "zh-rcn")
 			{
 				if (ChineseResize < 100)
 					transform.localScale = new Vector3(transform.localScale.x * (ChineseResize / 100), transform.localScale.y * (ChineseResize / 100), transform.localScale.z);	
@@ -60,7 +60,7 @@ namespace ELLEDEX.Utils.Label
 				if (LithuanianResize < 100)
 					transform.localScale = new Vector3(transform.localScale.x * (LithuanianResize / 100), transform.localScale.y * (LithuanianResize / 100), transform.localScale.z);	
 			}
-			else if (TextManager.GetLang () == "ptbr")
+			else if (TextManager.GetLang () == "pt-br")
 			{
 				if (PortugueseResize < 100)
 					transform.localScale = new Vector3(transform.localScale.x * (PortugueseResize / 100), transform.localScale.y * (PortugueseResize / 100), transform.localScale.z);	

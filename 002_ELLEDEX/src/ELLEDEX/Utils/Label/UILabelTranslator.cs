@@ -20,14 +20,14 @@ namespace ELLEDEX.Utils.Label
 			string lang = TextManager.GetLang();
 			if (thisLabel != null)
 			{
-				// Only ja, zhcn, ko and el switch fonts, and only when that font is assigned.
+				// Only ja, zh-rcn, ko and el switch fonts, and only when that font is assigned.
 				// Otherwise the label keeps its own font.
 				if (lang == "ja")
 				{
 					if (FontJap != null)
 						thisLabel.trueTypeFont = FontJap;
 				}
-				else if (lang == "zhcn")
+				else if (lang == "zh-rcn")
 				{
 					if (FontChinese != null)
 						thisLabel.trueTypeFont = FontChinese;
