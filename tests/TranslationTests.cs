@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using ELLEDEX.Managers;
+using ELLEDEX.Utils.Label;
+using UnityEngine;
+using Xunit;
+
+// Launch.Fresh() destroys every object, so TextManager's instance reads as null and the next call
+// picks the language and loads the tables again. Its English fallback table is only ever added to,
+// so the files written here use keys of their own.
+public class TranslationTests
+{
+	static void Fresh(SystemLanguage l) { Launch.Fresh(); Application.systemLanguage = l; }
+
+	static string TempResources(params string[] files)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "elledex-res-" + Guid.NewGuid().ToString("N"));
+		for (int i = 0; i < files.Length; i += 2)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, files[i])));
+			File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+		}
+		return dir;
+	}
+
+	[Fact]
+	public void FrenchSystemGetsTheShippedFrenchTexts()
+	{
+		Fresh(SystemLanguage.French);
+		Assert.Equal("fr", TextManager.GetLang());
+		Assert.Equal("Points", TextManager.GetText("res_score"));
+		Assert.Contains("%1s", TextManager.GetText("res_ask4rate"));
+	}
+
+	[Fact]
+	public void MissingKeysFallBackAndTheParserJoinsLinesAndKeepsFirstDuplicate()
+	{
+		Fresh(SystemLanguage.French);
+		Resources.folder = TempResources(
+			"Languages/string-en.txt", "msgid \"t_only_en\"\nmsgstr \"English only\"\n\n",
+			"Languages/string-fr.txt", "msgid \"t_multi\"\nmsgstr \"une ligne\n et la suite\"\n\n" +
+			"msgid \"t_dup\"\nmsgstr \"premier\"\n\nmsgid \"t_dup\"\nmsgstr \"second\"\n\n");
+		Assert.Equal("English only", TextManager.GetText("t_only_en"));
+		Assert.Equal("no such key", TextManager.GetText("no such key"));
+		Assert.Equal("une ligne et la suite", TextManager.GetText("t_multi"));
+		Assert.Equal("premier", TextManager.GetText("t_dup"));
+	}
+
+	[Fact]
+	public void LabelsTakeTheLanguageFontAndResize()
+	{
+		foreach (SystemLanguage l in new[] { SystemLanguage.Japanese, SystemLanguage.Chinese })
+		{
+			Fresh(l);
+			var go = Scenes.New("label", null, typeof(UILabel), typeof(UILabelTranslator), typeof(UILabelResizeFontByTranslation));
+			var label = go.GetComponent<UILabel>();
+			label.text = "res_score";
+			var tr = go.GetComponent<UILabelTranslator>();
+			tr.FontJap = new Font(); tr.FontChinese = new Font();
+			var rs = go.GetComponent<UILabelResizeFontByTranslation>();
+			rs.JapaneseResize = rs.ChineseResize = 80;
+			Engine.Frame();
+			Assert.Equal("Score", label.text);
+			Assert.Same(l == SystemLanguage.Japanese ? tr.FontJap : tr.FontChinese, label.trueTypeFont);
+			Assert.Equal(new Vector3(0.8f, 0.8f, 1f), go.transform.localScale);
+		}
+	}
+
+	[Fact]
+	public void LoadingFontsPicksTheLanguageEntryOrTheLast()
+	{
+		foreach (SystemLanguage l in new[] { SystemLanguage.French, SystemLanguage.German })
+		{
+			Fresh(l);
+			var go = new GameObject("fonts");
+			go.SetActive(false);
+			var s = go.AddComponent<LoadingFontsScript>();
+			Func<UIFont> font = () => Scenes.New("font", null, typeof(UIFont)).GetComponent<UIFont>();
+			s.listFontRef.Add(font());
+			foreach (string lng in new[] { "fr", "en" })
+				s.listFontReplacement.Add(new FontReplace { lng = lng, listFont = new System.Collections.Generic.List<UIFont> { font() } });
+			go.SetActive(true);
+			Assert.Same(s.listFontReplacement[l == SystemLanguage.French ? 0 : 1].listFont[0], s.listFontRef[0].replacement);
+		}
+	}
+
+	[Fact]
+	public void XmlStringResourceBecomesALanguageFile()
+	{
+		Fresh(SystemLanguage.Italian);
+		Resources.folder = TempResources("Languages/XML/values-it/string-en.xml",
+			"<resources><string name=\"t_a\">Uno</string><string name=\"t_b\">Due</string></resources>");
+		string output = Path.GetFullPath("Assets/Resources/Languages/NEW");
+		Directory.CreateDirectory(output);
+		try
+		{
+			var go = new GameObject("converter");
+			go.SetActive(false);
+			go.AddComponent<XMLToMsgID>().liste.Add("it");
+			go.SetActive(true);
+			Engine.Frame();
+			File.Move(Path.Combine(output, "string-it.txt"), Path.Combine(Resources.folder, "Languages/string-it.txt"));
+		}
+		finally { Directory.Delete(Path.GetFullPath("Assets"), true); }
+		Assert.Equal("Uno", TextManager.GetText("t_a"));
+		Assert.Equal("Due", TextManager.GetText("t_b"));
+	}
+}
