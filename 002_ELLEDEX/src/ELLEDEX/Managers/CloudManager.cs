@@ -6,7 +6,7 @@ using ELLEDEX;
 using System.Text;
 
 namespace ELLEDEX.Managers{
-	public class CloudManager : MonoBehaviour {
+	public class CloudManager : MonoBehaviour, AndroidPlugin.EventHandler {
 		
 		static CloudManager instance = null;
 		
@@ -55,6 +55,7 @@ namespace ELLEDEX.Managers{
 		void Start () {
 			
 			#if UNITY_ANDROID && ! UNITY_EDITOR
+			Core.Initialize(this);
 			GameServices.AppState.load(0);
 			#endif
 			
