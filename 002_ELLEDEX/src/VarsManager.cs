@@ -311,11 +311,12 @@ public class VarsManager : MonoBehaviour
 	
 	public static bool isAmazon() {
 		//Code Android
-		return false;
+		return Core.IsAmazon();
 	}
 	
 	public void noDimScreen(bool gyro) 
 	{
+		Screen.sleepTimeout = gyro ? SleepTimeout.NeverSleep : SleepTimeout.SystemSetting;
 	}
 	#endregion
 
