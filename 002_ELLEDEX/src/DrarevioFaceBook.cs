@@ -2,22 +2,83 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
+/// <summary>
+/// Connects the player to Facebook and raises what it learns: the player's name, photo and best
+/// score, the friends' score list and each friend's photo.
+/// </summary>
 public class DrarevioFaceBook : MonoBehaviour
 {
 	public static DrarevioFaceBook instance;
 	public Texture userPhoto;
 	public string userName = "";
-	public Action facebook_WeAreLoggedIn;
-	public Action facebook_WeAreLoggedOut;
-	public Action<List<object>> facebook_ScoreListLoaded;
-	public Action<Texture> facebook_GotPlayerPhoto;
-	public Action<bool> facebook_WaitForFacebookUI;
-	public Action<int> facebook_GotPlayerScore;
-	public Action<string, Texture> facebook_GotAnOpponentPhoto;
-	public Action<string> facebook_GotPlayerName;
+	public event Action facebook_WeAreLoggedIn = delegate { };
+	public event Action facebook_WeAreLoggedOut = delegate { };
+	public event Action<List<object>> facebook_ScoreListLoaded = delegate { };
+	public event Action<Texture> facebook_GotPlayerPhoto = delegate { };
+	public event Action<bool> facebook_WaitForFacebookUI = delegate { };
+	public event Action<int> facebook_GotPlayerScore = delegate { };
+	public event Action<string, Texture> facebook_GotAnOpponentPhoto = delegate { };
+	public event Action<string> facebook_GotPlayerName = delegate { };
 
-	public static Texture getPhoto(string userId) { return null; }
-	public static int getScoreFromEntry(Dictionary<string, object> entry) { return 0; }
-	public void connect(Action onConnected, Action onFailed) { }
-	public void postHighScore(int score, Action ok, Action failed) { }
+	Dictionary<string, Texture> photos = new Dictionary<string, Texture>();
+
+	void Awake()
+	{
+		// The first copy stays, as the list that subscribes to it does.
+		if (instance == null) instance = this;
+	}
+
+	/// <summary>The photo already received for that user, or null.</summary>
+	public static Texture getPhoto(string userId)
+	{
+		Texture photo;
+		return instance.photos.TryGetValue(userId, out photo) ? photo : null;
+	}
+
+	public static int getScoreFromEntry(Dictionary<string, object> entry)
+	{
+		return Convert.ToInt32(entry["score"]);
+	}
+
+	static string getUserId(object entry)
+	{
+		return (string)((Dictionary<string, object>)((Dictionary<string, object>)entry)["user"])["id"];
+	}
+
+	public void connect(Action onConnected, Action onFailed)
+	{
+		facebook_WaitForFacebookUI(true);
+		bool loggedIn = FB.Login();
+		facebook_WaitForFacebookUI(false);
+		if (!loggedIn)
+		{
+			onFailed();
+			return;
+		}
+		PlayerPrefs.SetInt("FACEBOOK_permission_publish_actions", FB.HasPermission("publish_actions") ? 1 : 0);
+		userName = FB.names[FB.UserId];
+		userPhoto = photos[FB.UserId] = FB.Picture(FB.UserId);
+		facebook_WeAreLoggedIn();
+		facebook_GotPlayerName(userName);
+		facebook_GotPlayerPhoto(userPhoto);
+
+		List<object> list = FB.Scores();
+		int best = 0;
+		foreach (Dictionary<string, object> entry in list)
+			if (getUserId(entry) == FB.UserId) best = getScoreFromEntry(entry);
+		facebook_GotPlayerScore(best);
+		facebook_ScoreListLoaded(list);
+		foreach (object entry in list)
+		{
+			string id = getUserId(entry);
+			if (id != FB.UserId) facebook_GotAnOpponentPhoto(id, photos[id] = FB.Picture(id));
+		}
+		onConnected();
+	}
+
+	public void postHighScore(int score, Action ok, Action failed)
+	{
+		if (FB.PostScore(score)) ok();
+		else failed();
+	}
 }

@@ -389,7 +389,7 @@ public class DrarevioFacebookListScores : MonoBehaviour
 
     public void putChecksTable(bool put)
     {
-        foreach (Score s in scores)
+        foreach (Score s in scores2)
         {
             s.displayCheckBox(put);
         }
@@ -680,18 +680,19 @@ public class DrarevioFacebookListScores : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears every check first. Calling put(false) also removes that id from friendsBeatenToDefy
-    /// while it is being looped below, so the ids of menu rows are lost before the loop reads them.
+    /// Clears every check of the game-over rows first. Calling put(false) also removes that id from
+    /// friendsBeatenToDefy, so the loop below reads a copy of the ids taken before.
     /// </summary>
     public void checkFriendsToDefy()
     {
-        foreach (Score s in scores)
+        List<String> ids = new List<String>(friendsBeatenToDefy);
+        foreach (Score s in scores2)
         {
             s.put(false);
         }
-        foreach (String id in friendsBeatenToDefy)
+        foreach (String id in ids)
         {
-            foreach (Score s in scores)
+            foreach (Score s in scores2)
             {
                 if (s.userId == id)
                 {

@@ -655,7 +655,7 @@ public class GameManager : MonoBehaviour {
         // are listed as beaten.
         if(entryScoreValue < VarsManager.Instance.getHighScore()
                 && entryScoreValue > DrarevioFacebookListScores.instance.facebookHighScore) {
-          friendsBeatenToDefy.Add(name);
+          friendsBeatenToDefy.Add((string)user["id"]);
         }
       }
       

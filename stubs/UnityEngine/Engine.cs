@@ -69,6 +69,7 @@ namespace UnityEngine
 			Input.Reset();
 			Application.openedUrls.Clear();
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			FB.Reset();
 		}
 
 		/// <summary>Runs one frame of dt real seconds.</summary>
