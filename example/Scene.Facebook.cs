@@ -5,11 +5,10 @@ public static partial class Scenes
 	/// <summary>
 	/// The Facebook screens: the list root (its camera first, then the panels, the player's labels and
 	/// both score grids under their scroll views) with the sign-in and the list scripts, the Score row
-	/// prefabs, and the managers that tell which root shows and hold the menu's logged-in mark.
+	/// prefabs, and ManagerMenus with the menu's logged-in mark.
 	/// </summary>
 	static partial void FacebookUI()
 	{
-		New("GlobalManager", null, typeof(GlobalManager));
 		New("ManagerMenus", null, typeof(ManagerMenus)).GetComponent<ManagerMenus>().facebookOn = New("facebookOn");
 
 		GameObject root = New("UIListFacebook");
