@@ -69,6 +69,7 @@ namespace UnityEngine
 			Input.Reset();
 			Application.openedUrls.Clear();
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			up.Phone.Reset();
 			FB.Reset();
 		}
 
