@@ -4,8 +4,7 @@ namespace ELLEDEX
 {
 	#region IO
 	/// <summary>
-	/// On this build readTextFile always returns an empty string and readByteFile a zero-length
-	/// array, whatever the path, so callers get empty content.
+	/// Reads a file's text or bytes with System.IO.File.
 	/// </summary>
 	public class IO
 	{
@@ -17,8 +16,7 @@ namespace ELLEDEX
 	    /// </summary> */
 		static public string readTextFile(string path)
 		{
-			//Code Android
-			return ""; 
+			return System.IO.File.ReadAllText(path);
 		}
 		
 		/// /** <summary>
@@ -29,8 +27,7 @@ namespace ELLEDEX
 	    //// /** <summary>
 		static public byte[] readByteFile(string path)
 		{
-			//Code Android
-			return new byte[0]; 
+			return System.IO.File.ReadAllBytes(path);
 		}
 	}
 	#endregion
