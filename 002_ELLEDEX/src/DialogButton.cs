@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// A button of the dialog: NGUI's click hands it to its handler.
+/// </summary>
 public class DialogButton : MonoBehaviour
 {
 	public interface ButtonEvent
@@ -11,4 +14,9 @@ public class DialogButton : MonoBehaviour
 
 	public buttonType type;
 	public ButtonEvent handler;
+
+	void OnClick()
+	{
+		handler.OnPress(this);
+	}
 }
