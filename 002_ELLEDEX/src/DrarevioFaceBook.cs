@@ -59,6 +59,8 @@ public class DrarevioFaceBook : MonoBehaviour
 		userName = FB.names[FB.UserId];
 		userPhoto = photos[FB.UserId] = FB.Picture(FB.UserId);
 		facebook_WeAreLoggedIn();
+		// The login answers first; the name, photos and scores come after it, as requests of their own.
+		onConnected();
 		facebook_GotPlayerName(userName);
 		facebook_GotPlayerPhoto(userPhoto);
 
@@ -73,7 +75,6 @@ public class DrarevioFaceBook : MonoBehaviour
 			string id = getUserId(entry);
 			if (id != FB.UserId) facebook_GotAnOpponentPhoto(id, photos[id] = FB.Picture(id));
 		}
-		onConnected();
 	}
 
 	public void postHighScore(int score, Action ok, Action failed)

@@ -322,6 +322,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				var nc = (Component)Activator.CreateInstance(c.GetType());
 				nc.gameObject = go;
+				if (c is Behaviour b) ((Behaviour)nc).enabled = b.enabled;
 				go.components.Add(nc);
 				map[c] = nc;
 				pairs.Add(new KeyValuePair<Component, Component>(c, nc));

@@ -1,0 +1,119 @@
+using System.Linq;
+using GlobalEnums;
+using UnityEngine;
+using Xunit;
+
+public class FacebookTests
+{
+	static DrarevioFacebookListScores L { get { return DrarevioFacebookListScores.instance; } }
+
+	/// <summary>The game scene, with the player "me" (best 100) and friends f0, f1, f2 on the service.</summary>
+	static void Game(bool publish, params int[] friends)
+	{
+		Launch.Game();
+		FB.account = "me"; FB.names["me"] = "Me"; FB.scores["me"] = 100;
+		if (publish) FB.grants.Add("publish_actions");
+		for (int i = 0; i < friends.Length; i++) { FB.names["f" + i] = "F" + i; FB.scores["f" + i] = friends[i]; }
+	}
+
+	static void Connect() { DrarevioFaceBook.instance.connect(L.facebook_Action_connected, () => { }); }
+
+	static Score Row(Transform grid, string id) { return grid.GetComponentsInChildren<Score>(true).Single(s => s.userId == id); }
+
+	[Fact]
+	public void ConnectLogsInAndFillsBothGridsWithTheFriends()
+	{
+		Game(false, 50, 150, 300);
+		GameManager.instance.StartCoroutine("connectFaceBook");
+		Engine.RunFor(2.2f);
+
+		Assert.True(FB.IsLoggedIn);
+		Assert.Equal("Me", L.menu_playerName.text);
+		Assert.NotNull(L.ingame_playerPhoto.mainTexture);
+		Assert.Equal(100, VarsManager.Instance.getHighScore());
+		foreach (Transform grid in new[] { L.menu_gridFacebook, L.ingame_gridFacebook })
+		{
+			Assert.Equal(3, grid.GetComponentsInChildren<Score>(true).Length);
+			foreach (string id in new[] { "f0", "f1", "f2" })
+			{
+				Score row = Row(grid, id);
+				Assert.Equal(ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + FB.scores[id], row.score.text);
+				Assert.Equal(FB.names[id], row.playerName.text);
+				Assert.Same(DrarevioFaceBook.getPhoto(id), row.photo.mainTexture);
+			}
+		}
+	}
+
+	[Fact]
+	public void WithoutFriendsTheMenuInvitesAndTheDefyListSaysSo()
+	{
+		Game(false);
+		VarsManager.Instance.inMenu = true;
+		GlobalManager.Instance.currentHomeRoot = enumHomeRoot.ListFacebook;
+		Connect();
+		Assert.True(L.noFriends);
+		Assert.True(L.popUpInviteFriends.activeSelf);
+		Assert.True(ManagerMenus.Instance.facebookOn.activeSelf);
+
+		VarsManager.Instance.inMenu = false;
+		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
+		L.showScreenFacebook(FacebookScreen.ingame_defyList);
+		Assert.True(L.defyUINoFriends.activeSelf);
+		Assert.False(L.defyUIdefyButton.activeSelf);
+	}
+
+	[Fact]
+	public void ANewBestListsTheBeatenFriendsPostsAndBrags()
+	{
+		Game(true, 50, 150, 180, 300);
+		Connect();
+		Camera.main.transform.position = new Vector3(0, -200, Camera.main.transform.position.z);
+		GameManager.instance.gameOver(false, false);
+
+		Assert.Equal(new[] { "f1", "f2" }, L.friendsBeatenToDefy.OrderBy(s => s));
+		Assert.Equal(200, FB.scores["me"]);
+		Assert.True(L.ingame_brag.activeSelf);
+		Assert.Equal("200", L.ingame_bragScore.text);
+
+		PlayerPrefs.SetInt("FACEBOOK_permission_publish_actions", 0);
+		L.TryPostHighScore(false);
+		Assert.True(L.askForPermissionsScore.activeSelf);
+	}
+
+	[Fact]
+	public void TheDefyListChecksTheBeatenFriendsAndClicksToggleThem()
+	{
+		Game(false, 50, 150, 300);
+		Connect();
+		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
+		L.showScreenFacebook(FacebookScreen.ingame_defyList);
+		Assert.All(L.scores2, s => Assert.True(s.thickbg.enabled));
+		Assert.All(L.scores, s => Assert.False(s.thickbg.enabled));
+
+		L.friendsBeatenToDefy.Add("f1");
+		L.checkFriendsToDefy();
+		Assert.Equal(new[] { false, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(L.ingame_gridFacebook, id).thick.enabled));
+		Row(L.ingame_gridFacebook, "f1").OnClick();
+		Row(L.ingame_gridFacebook, "f2").OnClick();
+		Assert.Equal(new[] { "f2" }, L.friendsBeatenToDefy);
+		Assert.True(Row(L.ingame_gridFacebook, "f2").thick.enabled);
+	}
+
+	[Fact]
+	public void AScreenWaitsForItsRootAndNothingHidesAll()
+	{
+		Game(false, 50);
+		Connect();
+		L.showScreenFacebook(FacebookScreen.ingame_gameOver);
+		Assert.Equal(FacebookScreen.ingame_gameOver, L.actualFacebookScreen);
+		Assert.False(L.ingame_InviteButton.activeSelf);
+
+		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
+		L.showScreenFacebook(FacebookScreen.ingame_gameOver);
+		Assert.True(L.ingame_DefyButton.activeSelf);
+		L.showScreenFacebook(FacebookScreen.Nothing);
+		Transform camera = L.UIListFacebook.transform.GetChild(0);
+		Assert.False(camera.camera.enabled || camera.GetComponent<UICamera>().enabled);
+		foreach (Transform panel in L.panelFB.transform) Assert.False(panel.gameObject.activeSelf);
+	}
+}
