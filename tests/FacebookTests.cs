@@ -39,6 +39,7 @@ public class FacebookTests
 				Score row = Row(grid, id);
 				Assert.Equal(ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + FB.scores[id], row.score.text);
 				Assert.Equal(FB.names[id], row.playerName.text);
+				Assert.NotNull(row.photo.mainTexture);
 				Assert.Same(DrarevioFaceBook.getPhoto(id), row.photo.mainTexture);
 			}
 		}
