@@ -466,6 +466,7 @@ public class GameManager : MonoBehaviour {
 
       if(speedUp) {
         if(Timer.getTime() - speedUpTimeStart > instance.speedUpDuration) {
+          stopSpeedUp();
         }
       }
     }
@@ -655,7 +656,7 @@ public class GameManager : MonoBehaviour {
         // are listed as beaten.
         if(entryScoreValue < VarsManager.Instance.getHighScore()
                 && entryScoreValue > DrarevioFacebookListScores.instance.facebookHighScore) {
-          friendsBeatenToDefy.Add(name);
+          friendsBeatenToDefy.Add((string)user["id"]);
         }
       }
       

@@ -70,6 +70,7 @@ namespace UnityEngine
 			Application.openedUrls.Clear();
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			up.Phone.Reset();
+			FB.Reset();
 		}
 
 		/// <summary>Runs one frame of dt real seconds.</summary>
