@@ -263,7 +263,9 @@ namespace UnityEngine
 				MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
 				if (m == null) continue;
 				received = true;
-				object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+				object result;
+				try { result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+				catch (TargetInvocationException e) { Engine.Report(e.InnerException); continue; } // logged, as Unity does
 				if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
