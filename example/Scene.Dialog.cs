@@ -24,5 +24,6 @@ public static partial class Scenes
 		box.noLabel = control.buttons[(int)DialogButton.buttonType.DIALOGUE_NO].GetComponent<UILabel>();
 		box.noAskLabel = control.buttons[(int)DialogButton.buttonType.DIALOGUE_ASK].GetComponent<UILabel>();
 		dialog.SetActive(false);
+		UnityEngine.Object.FindObjectOfType<UIRootGameOverManager>().dialogAskForRate = box;
 	}
 }
