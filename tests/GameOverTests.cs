@@ -78,6 +78,7 @@ public class GameOverTests
 		gm.paidContinue();
 		Assert.Equal(0, gm.money);
 		Assert.Equal(22, gm.coinsForContinue);
+		Assert.Contains("Use_a_continue", up.GameServices.unlocked);
 		Assert.False(gm.PAUSED);
 		Assert.Equal(0f, first.transform.position.x);
 		Assert.True(first.playerHealth.intouchable);

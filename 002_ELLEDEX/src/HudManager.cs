@@ -73,7 +73,10 @@ public class HudManager : MonoBehaviour
 
 	public void loadScoreLines(bool online) {
 		scoresAreOffLines = !online;
-		foreach(Transform t in scoreLines) Destroy(t.gameObject);
+		foreach(Transform t in scoreLines) {
+			t.parent = null;
+			Destroy(t.gameObject);
+		}
 		if(!online) return;
 		foreach(Dictionary<string, object> entry in DrarevioFacebookListScores.instance.scoresFB) {
 			Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
