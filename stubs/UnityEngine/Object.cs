@@ -189,7 +189,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			var c = (Component)Activator.CreateInstance(type);
+			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			Cloner.FillSerializable(c);
 			components.Add(c);
@@ -263,7 +263,9 @@ namespace UnityEngine
 				MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
 				if (m == null) continue;
 				received = true;
-				object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+				object result;
+				try { result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+				catch (TargetInvocationException e) { Engine.Report(e.InnerException); continue; } // logged, as Unity does
 				if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
@@ -322,6 +324,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				var nc = (Component)Activator.CreateInstance(c.GetType());
 				nc.gameObject = go;
+				if (c is Behaviour b) ((Behaviour)nc).enabled = b.enabled;
 				go.components.Add(nc);
 				map[c] = nc;
 				pairs.Add(new KeyValuePair<Component, Component>(c, nc));
