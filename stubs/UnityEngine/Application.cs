@@ -6,8 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { Android = 11 }
-
 	public static class Application
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -17,8 +15,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-persistent");
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static int targetFrameRate { get; set; } = -1;
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 
@@ -52,7 +48,6 @@ namespace UnityEngine
 		public static void Log(object message) { Write(message, LogType.Log); }
 		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
-		public static void LogException(Exception e) { Write(e, LogType.Exception); }
 
 		static void Write(object message, LogType type)
 		{
@@ -68,13 +63,10 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
@@ -138,13 +130,10 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 
 	public class Gyroscope
@@ -161,7 +150,6 @@ namespace UnityEngine
 		static readonly bool[] mouseButtons = new bool[3];
 
 		public static Vector3 mousePosition { get; set; }
-		public static Vector3 acceleration { get; set; }
 		public static Touch[] touches { get; set; } = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
 		public static Gyroscope gyro { get; private set; } = new Gyroscope();
@@ -182,7 +170,7 @@ namespace UnityEngine
 			EndFrame();
 			System.Array.Clear(mouseButtons, 0, mouseButtons.Length);
 			touches = new Touch[0];
-			mousePosition = acceleration = Vector3.zero;
+			mousePosition = Vector3.zero;
 			gyro = new Gyroscope();
 		}
 	}

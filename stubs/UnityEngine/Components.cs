@@ -10,25 +10,19 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
 		public float gravityScale { get; set; } = 1f;
 		public bool isKinematic { get; set; }
 
 		/// <summary>A force acts over one physics step; an impulse at once.</summary>
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity += force * ((mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f) / mass);
+			velocity += force * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
 		}
 	}
 
-	public class Collider2D : Behaviour
-	{
-		public bool isTrigger { get; set; }
-	}
-
-	public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-	public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
+	public class Collider2D : Behaviour { }
+	public class CircleCollider2D : Collider2D { }
+	public class BoxCollider2D : Collider2D { }
 	public class Collider : Component { }
 
 	public static class Physics2D
@@ -58,10 +52,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; } = true;
-		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public Color backgroundColor { get; set; }
 
 		public static Camera main
 		{
@@ -106,14 +97,10 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 s) { return new Ray(ScreenToWorldPoint(s), Vector3.forward); }
 	}
 
-	public class AudioClip : Object { }
-
 	/// <summary>Keeps whether it plays and at what volume; no sound is made.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
 
@@ -139,8 +126,6 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public Color color { get; set; }
 		public float rotation { get; set; }
-		public float size { get; set; }
-		public float energy { get; set; }
 	}
 
 	/// <summary>Unity's legacy particles: Emit adds particles, which the script then reads and moves.</summary>
@@ -148,7 +133,6 @@ namespace UnityEngine
 	{
 		Particle[] list = new Particle[0];
 
-		public bool emit { get; set; }
 		public int particleCount { get { return list.Length; } }
 
 		public Particle[] particles
@@ -162,11 +146,10 @@ namespace UnityEngine
 			var more = new Particle[list.Length + count];
 			list.CopyTo(more, 0);
 			for (int i = list.Length; i < more.Length; i++)
-				more[i] = new Particle { position = transform.position, color = Color.white, size = 1f, energy = 1f };
+				more[i] = new Particle { position = transform.position, color = Color.white };
 			list = more;
 		}
 
-		public void ClearParticles() { list = new Particle[0]; }
 	}
 
 	public class Renderer : Component
@@ -217,10 +200,7 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 		}
-
-		public TextureFormat format { get; private set; }
 
 		public bool LoadImage(byte[] bytes)
 		{
@@ -234,8 +214,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void LoadRawTextureData(byte[] bytes) { data = (byte[])bytes.Clone(); }
 		public byte[] EncodeToPNG() { return (byte[])data.Clone(); }
-		public void Apply() { }
 	}
 }

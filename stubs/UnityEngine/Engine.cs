@@ -231,12 +231,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		internal static IEnumerator Delay(float seconds, Action action)
-		{
-			yield return new WaitForSeconds(seconds);
-			action();
-		}
 	}
 
 	public class YieldInstruction { }
@@ -247,8 +241,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	/// <summary>A running coroutine: a stack of nested IEnumerators and what the top one waits for.</summary>
 	public sealed class Coroutine : YieldInstruction
@@ -348,7 +340,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
@@ -357,14 +348,13 @@ namespace UnityEngine
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0;
+			time = deltaTime = unscaledDeltaTime = 0;
 			timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0;
 		}
 	}

@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		/// <summary>Destroyed at the end of the frame, as Unity does.</summary>
 		public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.pendingDestroy.Add(obj); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
 
 		public static void DestroyImmediate(Object obj)
 		{
@@ -346,7 +345,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Transform parent
 		{
@@ -408,8 +406,6 @@ namespace UnityEngine
 			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
 		public Vector3 lossyScale
 		{
 			get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
@@ -423,8 +419,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-
-		public void Translate(Vector3 v) { position += rotation * v; }
 
 		public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
 		public void Rotate(Vector3 euler) { localRot = localRot * Quaternion.Euler(euler); }
@@ -466,13 +460,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in coroutines.ToArray()) co.Stop();
 		}
-
-		public void Invoke(string methodName, float time)
-		{
-			StartCoroutine(Engine.Delay(time, () => Engine.FindMethod(GetType(), methodName).Invoke(this, null)));
-		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>Copies and fills fields the way Unity's serializer does.</summary>
