@@ -54,14 +54,10 @@ public class UILabel : UIWidget
 
 	public string text { get; set; } = "";
 	public Font trueTypeFont { get; set; }
-	public UIFont bitmapFont { get; set; }
 	public Overflow overflowMethod { get; set; } = Overflow.ShrinkContent;
 }
 
-public class UISprite : UIWidget
-{
-	public string spriteName;
-}
+public class UISprite : UIWidget { }
 
 public class UITexture : UIWidget
 {
@@ -77,25 +73,14 @@ public class UICamera : MonoBehaviour { }
 
 public class UIRoot : MonoBehaviour
 {
-	public int manualHeight;
-
-	/// <summary>Virtual pixels per screen pixel for the root above go (1 without a fixed height).</summary>
-	public static float GetPixelSizeAdjustment(GameObject go)
-	{
-		for (Transform t = go.transform; t != null; t = t.parent)
-		{
-			UIRoot root = t.GetComponent<UIRoot>();
-			if (root != null && root.manualHeight > 0) return root.manualHeight / (float)Screen.height;
-		}
-		return 1f;
-	}
+	/// <summary>Virtual pixels per screen pixel: the roots here are pixel-perfect, so one.</summary>
+	public static float GetPixelSizeAdjustment(GameObject go) { return 1f; }
 }
 
 public class UIEventTrigger : MonoBehaviour
 {
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
-	public List<EventDelegate> onClick = new List<EventDelegate>();
 }
 
 public class UISlider : UIWidget
@@ -127,16 +112,10 @@ public class UIScrollView : MonoBehaviour
 	}
 }
 
-/// <summary>Lays out active children in cells, left to right then down, maxPerLine to a line (0: one line).</summary>
+/// <summary>Lays out its active children in a column, cellHeight apart.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Vertical;
-	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public int maxPerLine;
-	public bool sorted;
 	public bool repositionNow;
 
 	void Update()
@@ -147,16 +126,9 @@ public class UIGrid : MonoBehaviour
 	public void Reposition()
 	{
 		repositionNow = false;
-		var list = transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
-		if (sorted) list = list.OrderBy(t => t.gameObject.name, StringComparer.Ordinal).ToList();
-		int x = 0, y = 0;
-		foreach (Transform t in list)
-		{
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, t.localPosition.z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
+		int y = 0;
+		foreach (Transform t in transform)
+			if (t.gameObject.activeSelf) t.localPosition = new Vector3(0, -cellHeight * y++, t.localPosition.z);
 	}
 }
 
@@ -207,11 +179,9 @@ public class UIWrapContent : MonoBehaviour
 	}
 }
 
-/// <summary>Base of NGUI's tweens: moves a factor from 0 to 1 (or back) over duration.</summary>
+/// <summary>Base of NGUI's tweens: Play runs it forward or back; the motion itself is not drawn here.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-	public float duration = 1f;
-	public float tweenFactor;
 	public bool forward = true;
 
 	public void Play(bool forward)
@@ -219,28 +189,4 @@ public abstract class UITweener : MonoBehaviour
 		this.forward = forward;
 		enabled = true;
 	}
-
-	public void ResetToBeginning()
-	{
-		tweenFactor = forward ? 0f : 1f;
-		Sample(tweenFactor);
-	}
-
-	void Update()
-	{
-		float step = duration > 0 ? Time.deltaTime / duration : 1f;
-		tweenFactor = Mathf.Clamp01(tweenFactor + (forward ? step : -step));
-		Sample(tweenFactor);
-		if (tweenFactor == (forward ? 1f : 0f)) enabled = false;
-	}
-
-	protected abstract void Sample(float factor);
-}
-
-public class TweenPosition : UITweener
-{
-	public Vector3 from;
-	public Vector3 to;
-
-	protected override void Sample(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
 }
