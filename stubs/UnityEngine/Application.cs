@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static readonly List<string> openedUrls = new List<string>();
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
-		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadAsync(index); }
 
 		public static void OpenURL(string url)

@@ -47,7 +47,6 @@ namespace UnityEngine
 		}
 
 		internal static void RequestLevel(string name) { pendingLevel = sceneIndex[name]; }
-		internal static void RequestLevel(int index) { pendingLevel = index; }
 
 		internal static AsyncOperation LoadAsync(int index)
 		{
@@ -113,18 +112,6 @@ namespace UnityEngine
 		public static void RunFor(float seconds, float dt = 1f / 60f)
 		{
 			for (float t = 0; t < seconds; t += dt) Frame(dt);
-		}
-
-		/// <summary>Runs frames until the condition holds; false if it never did within maxFrames.</summary>
-		public static bool RunUntil(Func<bool> condition, int maxFrames = 3000, float dt = 1f / 60f)
-		{
-			for (int i = 0; i < maxFrames; i++)
-			{
-				if (condition()) return true;
-				Frame(dt);
-				if (maxFrames > 100) System.Threading.Thread.Sleep(0);
-			}
-			return condition();
 		}
 
 		/// <summary>The operating system sends the app to the background (true) or back (false).</summary>

@@ -60,14 +60,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return o;
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
@@ -99,7 +91,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
@@ -152,16 +143,13 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public bool isStatic { get; set; }
 
-		public GameObject() : this("New Game Object") { }
-
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			all.Add(this);
 			transform = new Transform();
 			transform.gameObject = this;
-			this.components.Add(transform);
-			foreach (Type t in components) AddComponent(t);
+			components.Add(transform);
 		}
 
 		public bool activeSelf { get { return activeSelfValue; } }
