@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using ELLEDEX.Utils.Label;
 using UnityEngine;
 
 public static partial class Scenes
@@ -5,7 +7,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The game's UI: the HUD root (its first child the HUD camera), the pause and game-over roots
 	/// under UIGameManager, the SoundManager with one AudioSource per sound and music the code plays,
-	/// ManagerAch and GlobalManager.
+	/// ManagerAch and GlobalManager, and the fonts of the languages that have their own (blank placeholders).
 	/// </summary>
 	static partial void GameUI()
 	{
@@ -37,9 +39,24 @@ public static partial class Scenes
 		UIRootGameOverManager over = game.UIRootGameOver.AddComponent<UIRootGameOverManager>();
 		over.continueOffer = New("continueOffer", game.UIRootGameOver, typeof(UILabel));
 		over.finalGameOver = New("finalGameOver", game.UIRootGameOver, typeof(UILabel));
+		UILabel caption = Widget<UILabel>("caption", over.finalGameOver);
+		caption.text = "res_score";
+		UILabelTranslator translator = caption.gameObject.AddComponent<UILabelTranslator>();
+		translator.FontJap = new Font(); translator.FontChinese = new Font(); translator.FontKorean = new Font();
+		UILabelResizeFontByTranslation resize = caption.gameObject.AddComponent<UILabelResizeFontByTranslation>();
+		resize.JapaneseResize = resize.ChineseResize = resize.KoreanResize = 80;
 		over.labelDistance = Widget<UILabel>("distance", game.UIRootGameOver);
 		over.labelBest = Widget<UILabel>("best", game.UIRootGameOver);
 		over.labelMoney = Widget<UILabel>("money", game.UIRootGameOver);
+
+		// The fonts are set before Awake; the last entry is the fallback.
+		GameObject fonts = new GameObject("LoadingFonts");
+		fonts.SetActive(false);
+		LoadingFontsScript loading = fonts.AddComponent<LoadingFontsScript>();
+		loading.listFontRef.Add(Widget<UIFont>("FontRef", fonts));
+		foreach (string lng in new[] { "ja", "zh-rcn", "ko", "en" })
+			loading.listFontReplacement.Add(new FontReplace { lng = lng, listFont = new List<UIFont> { Widget<UIFont>("Font-" + lng, fonts) } });
+		fonts.SetActive(true);
 
 		GameObject sounds = New("SoundManager", null, typeof(SoundManager));
 		foreach (string name in new[] { "sfx_ingame_coin", "sfx_ingame_magnet_coin", "sfx_menu_pause", "sfx_ingame_bonus_bonus_fast_off",

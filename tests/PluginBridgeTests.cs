@@ -79,12 +79,11 @@ public class PluginBridgeTests
 	}
 
 	[Fact]
-	public void InappPurchaseStaysUnpaid()
+	public void InappPurchaseRequestReachesThePhone()
 	{
 		Launch.Fresh();
 		Inapp.requestPurchase(Inapp.Testing.ITEM_PURCHASED);
 		Assert.Equal(Inapp.Testing.ITEM_PURCHASED, Last.args[0]);
-		Assert.Empty(up.Inapp.purchased);
 	}
 
 	[Fact]

@@ -46,42 +46,39 @@ public class TranslationTests
 		Assert.Equal("premier", TextManager.GetText("t_dup"));
 	}
 
-	[Fact]
-	public void LabelsTakeTheLanguageFontAndResize()
+	/// <summary>The game scene under that language, ended with no coins: its final game over shows.</summary>
+	static UILabel GameOverCaption(SystemLanguage l)
 	{
-		foreach (SystemLanguage l in new[] { SystemLanguage.Japanese, SystemLanguage.Chinese })
-		{
-			Fresh(l);
-			var go = Scenes.New("label", null, typeof(UILabel), typeof(UILabelTranslator), typeof(UILabelResizeFontByTranslation));
-			var label = go.GetComponent<UILabel>();
-			label.text = "res_score";
-			var tr = go.GetComponent<UILabelTranslator>();
-			tr.FontJap = new Font(); tr.FontChinese = new Font();
-			var rs = go.GetComponent<UILabelResizeFontByTranslation>();
-			rs.JapaneseResize = rs.ChineseResize = 80;
-			Engine.Frame();
-			Assert.Equal("Score", label.text);
-			Assert.Same(l == SystemLanguage.Japanese ? tr.FontJap : tr.FontChinese, label.trueTypeFont);
-			Assert.Equal(new Vector3(0.8f, 0.8f, 1f), go.transform.localScale);
-		}
+		Fresh(l);
+		Engine.LoadScene(Scenes.Game);
+		Engine.Frame();
+		GameManager.instance.money = 0;
+		GameManager.instance.destroyAPlayer(GameManager.instance.players[0].gameObject, true, false);
+		Engine.Frame();
+		return UIRootGameOverManager.Instance.finalGameOver.transform.Find("caption").GetComponent<UILabel>();
 	}
 
 	[Fact]
-	public void LoadingFontsPicksTheLanguageEntryOrTheLast()
+	public void FinalGameOverCaptionReadsFrench()
 	{
-		foreach (SystemLanguage l in new[] { SystemLanguage.French, SystemLanguage.German })
-		{
-			Fresh(l);
-			var go = new GameObject("fonts");
-			go.SetActive(false);
-			var s = go.AddComponent<LoadingFontsScript>();
-			Func<UIFont> font = () => Scenes.New("font", null, typeof(UIFont)).GetComponent<UIFont>();
-			s.listFontRef.Add(font());
-			foreach (string lng in new[] { "fr", "en" })
-				s.listFontReplacement.Add(new FontReplace { lng = lng, listFont = new System.Collections.Generic.List<UIFont> { font() } });
-			go.SetActive(true);
-			Assert.Same(s.listFontReplacement[l == SystemLanguage.French ? 0 : 1].listFont[0], s.listFontRef[0].replacement);
-		}
+		Assert.Equal("Points", GameOverCaption(SystemLanguage.French).text);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void SceneFontsFollowTheLanguageOrTheFallback()
+	{
+		UILabel caption = GameOverCaption(SystemLanguage.Japanese);
+		LoadingFontsScript fonts = UnityEngine.Object.FindObjectOfType<LoadingFontsScript>();
+		Assert.Same(caption.GetComponent<UILabelTranslator>().FontJap, caption.trueTypeFont);
+		Assert.Equal(new Vector3(0.8f, 0.8f, 1f), caption.transform.localScale);
+		Assert.Same(fonts.listFontReplacement[0].listFont[0], fonts.listFontRef[0].replacement);
+		Assert.Equal("ja", fonts.listFontReplacement[0].lng);
+
+		caption = GameOverCaption(SystemLanguage.German);
+		fonts = UnityEngine.Object.FindObjectOfType<LoadingFontsScript>();
+		Assert.Null(caption.trueTypeFont);
+		Assert.Same(fonts.listFontReplacement[fonts.listFontReplacement.Count - 1].listFont[0], fonts.listFontRef[0].replacement);
 	}
 
 	[Fact]

@@ -1,12 +1,8 @@
-// Stand-in for the plugin's Java class up/Inapp, a billing service: it answers unpaid. Only a test's own call fills purchased.
-using System.Collections.Generic;
-
+// Stand-in for the plugin's Java class up/Inapp, a billing service: it answers unpaid.
 namespace up
 {
 	public static class Inapp
 	{
-		public static readonly List<string> purchased = new List<string>();
-
 		public static void addFakeItem(string productId, string price) { }
 		public static void requestBillingSupported() { }
 		public static void requestPurchase(string itemid) { }

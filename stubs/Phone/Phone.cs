@@ -29,7 +29,6 @@ namespace up
 			Adskit.views.Clear();
 			Analytics.pages.Clear();
 			GameServices.Reset();
-			Inapp.purchased.Clear();
 			Zalrivia.shown.Clear();
 		}
 	}

@@ -14,17 +14,14 @@ namespace UnityEngine
 		readonly Task task;
 		byte[] body = new byte[0];
 
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, null) { }
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
 		/// <summary>A GET, or a form POST when there is post data, with the given headers.</summary>
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
-			this.url = url;
 			var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 			if (postData != null)
 			{
@@ -78,15 +75,11 @@ namespace UnityEngine
 	{
 		readonly StringBuilder fields = new StringBuilder();
 
-		public Hashtable headers { get; } = new Hashtable();
-
 		public void AddField(string fieldName, string value)
 		{
 			if (fields.Length > 0) fields.Append('&');
 			fields.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
 		}
-
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
 		public byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
 	}
