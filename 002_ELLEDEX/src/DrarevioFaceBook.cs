@@ -82,4 +82,25 @@ public class DrarevioFaceBook : MonoBehaviour
 		if (FB.PostScore(score)) ok();
 		else failed();
 	}
+
+	public void invite(string message)
+	{
+		FB.Invite(message);
+	}
+
+	public void request(List<string> userIds, string message)
+	{
+		FB.Request(userIds, message);
+	}
+
+	public void post(string message)
+	{
+		FB.Post(message);
+	}
+
+	/// <summary>Asks the player for that permission; onGranted runs once it is granted.</summary>
+	public void askPermission(string permission, Action onGranted)
+	{
+		if (FB.AskPermission(permission)) onGranted();
+	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK for Unity: a plain sign-in service holding the user, friends and scores the host gives it.
+// Stand-in for the Facebook SDK for Unity: a plain sign-in service holding the user, friends and scores the host gives it,
+// and recording what the player sends.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,9 +7,11 @@ using UnityEngine;
 
 public static class FB
 {
-	/// <summary>Set by the host: the account that signs in ("": the login fails) and the permissions its player grants.</summary>
+	/// <summary>Set by the host: the account that signs in ("": the login fails), the permissions its player grants
+	/// at login and those it grants when the game asks for them.</summary>
 	public static string account = "";
 	public static List<string> grants = new List<string>();
+	public static List<string> allowed = new List<string>();
 	/// <summary>Set by the host: the name and the best score of each user id (the player's own and the friends').</summary>
 	public static Dictionary<string, string> names = new Dictionary<string, string>();
 	public static Dictionary<string, int> scores = new Dictionary<string, int>();
@@ -23,6 +26,24 @@ public static class FB
 	}
 
 	public static bool HasPermission(string permission) { return IsLoggedIn && grants.Contains(permission); }
+
+	public static bool AskPermission(string permission)
+	{
+		if (IsLoggedIn && allowed.Contains(permission)) grants.Add(permission);
+		return HasPermission(permission);
+	}
+
+	/// <summary>What the player sent, for the host to read: the recipients' ids and the text.</summary>
+	public class Message { public string[] to; public string text; }
+	public static List<Message> invitations = new List<Message>(), requests = new List<Message>(), posts = new List<Message>();
+
+	/// <summary>An invitation to the player's friends: every user the host named but the player.</summary>
+	public static void Invite(string text) { invitations.Add(new Message { to = names.Keys.Where(id => id != UserId).ToArray(), text = text }); }
+
+	public static void Request(IEnumerable<string> to, string text) { requests.Add(new Message { to = to.ToArray(), text = text }); }
+
+	/// <summary>A post on the player's own wall.</summary>
+	public static void Post(string text) { posts.Add(new Message { to = new[] { UserId }, text = text }); }
 
 	/// <summary>The scores of the player and friends, best first, as entries {"user":{"id","name"},"score":n}.</summary>
 	public static List<object> Scores()
@@ -45,7 +66,8 @@ public static class FB
 	public static void Reset()
 	{
 		account = UserId = "";
-		grants.Clear(); names.Clear(); scores.Clear();
+		grants.Clear(); allowed.Clear(); names.Clear(); scores.Clear();
+		invitations.Clear(); requests.Clear(); posts.Clear();
 	}
 }
 
