@@ -512,8 +512,7 @@ public class DrarevioFacebookListScores : MonoBehaviour
     }
 
     /// <summary>
-    /// The previous screen is saved before switching so facebook_Action_AfterBrag can tell whether
-    /// the brag screen was the one left.
+    /// The previous screen is saved before switching.
     /// </summary>
     public IEnumerator showScreenFacebookCo(GlobalEnums.FacebookScreen screen)
     {
@@ -790,11 +789,11 @@ public class DrarevioFacebookListScores : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns to game over only when the previous screen was the brag screen.
+    /// Returns to game over only while the brag screen is shown.
     /// </summary>
     public void facebook_Action_AfterBrag()
     {
-        if (instance.lastFacebookScreen == GlobalEnums.FacebookScreen.ingame_brag)
+        if (instance.actualFacebookScreen == GlobalEnums.FacebookScreen.ingame_brag)
         {
             instance.showScreenFacebook(GlobalEnums.FacebookScreen.ingame_gameOver);
         }
