@@ -1,11 +1,12 @@
+using GlobalEnums;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	/// <summary>
 	/// The Facebook screens: the list root (its camera first, then the panels, the player's labels and
-	/// both score grids under their scroll views) with the sign-in and the list scripts, the Score row
-	/// prefabs, and ManagerMenus with the menu's logged-in mark.
+	/// both score grids under their scroll views) with the sign-in and the list scripts, the game-over panels'
+	/// buttons, the Score row prefabs, and ManagerMenus with the menu's logged-in mark.
 	/// </summary>
 	static partial void FacebookUI()
 	{
@@ -28,7 +29,16 @@ public static partial class Scenes
 		New("inGameBrag_score", New("inGameBrag", panel), typeof(UILabel));
 		GameObject defy = New("defyUI", panel);
 		New("defyUINoFriends", defy);
-		New("defyUIdefyButton", defy);
+		void Button(GameObject button, enumButtonFacebook type) { button.AddComponent<FacebookButton>().type = type; }
+		Button(New("defyUIdefyButton", defy), enumButtonFacebook.facebookPostDefy);
+		Button(panel.transform.Find("ingame_ConnectButton").gameObject, enumButtonFacebook.FaceBookLogin);
+		Button(panel.transform.Find("ingame_InviteButton").gameObject, enumButtonFacebook.FaceBookInvite);
+		Button(panel.transform.Find("ingame_DefyButton").gameObject, enumButtonFacebook.facebookDefy);
+		GameObject brag = panel.transform.Find("inGameBrag").gameObject, ask = panel.transform.Find("askForPermissionsScore").gameObject;
+		Button(New("inGameBrag_brag", brag), enumButtonFacebook.FaceBookBrag);
+		Button(New("inGameBrag_dontBrag", brag), enumButtonFacebook.FaceBookDontBrag);
+		Button(New("askForPermissionsScore_yes", ask), enumButtonFacebook.facebookPermissionsScoreYes);
+		Button(New("askForPermissionsScore_no", ask), enumButtonFacebook.facebookPermissionsScoreNo);
 
 		// Added last: the list's Awake looks every object above up by name.
 		root.AddComponent<UIListFacebookDontDestroy>();

@@ -117,4 +117,102 @@ public class FacebookTests
 		Assert.False(camera.camera.enabled || camera.GetComponent<UICamera>().enabled);
 		foreach (Transform panel in L.panelFB.transform) Assert.False(panel.gameObject.activeSelf);
 	}
+
+	/// <summary>NGUI's click on a button the player sees: an active object of that name.</summary>
+	static void Click(string button)
+	{
+		GameObject b = GameObject.Find(button);
+		Assert.True(b != null, button + " is not shown");
+		b.SendMessage("OnClick");
+	}
+
+	/// <summary>Game over at 200, a new best over the player's 100.</summary>
+	static void NewBest()
+	{
+		Camera.main.transform.position = new Vector3(0, -200, Camera.main.transform.position.z);
+		GameManager.instance.gameOver(false, false);
+	}
+
+	static bool GameOverPanel { get { return L.ingame_InviteButton.activeInHierarchy && L.ingame_DefyButton.activeInHierarchy; } }
+
+	[Fact]
+	public void AtGameOverTheConnectButtonSignsInAndInviteInvitesTheFriends()
+	{
+		Game(false, 50, 150, 300);
+		FB.account = "";
+		GameManager.instance.gameOver(false, false);
+		Click("ingame_ConnectButton");
+		Assert.False(FB.IsLoggedIn);
+		Assert.True(L.ingame_ConnectButton.activeInHierarchy);
+
+		FB.account = "me";
+		Click("ingame_ConnectButton");
+		Engine.RunFor(0.3f);
+		Assert.True(FB.IsLoggedIn && GameOverPanel);
+		Assert.False(L.ingame_ConnectButton.activeSelf);
+		Assert.Equal(new[] { "f0", "f1", "f2" }, L.ingame_gridFacebook.GetComponentsInChildren<Score>(true).Select(s => s.userId).OrderBy(s => s));
+
+		Click("ingame_InviteButton");
+		Assert.Equal(new[] { "f0", "f1", "f2" }, Assert.Single(FB.invitations).to.OrderBy(s => s));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void WithoutPermissionNoReturnsAndDefySendsARequestToTheCheckedFriends()
+	{
+		Game(false, 150, 180, 300);
+		Connect();
+		NewBest();
+		Assert.True(L.askForPermissionsScore.activeInHierarchy);
+		Click("askForPermissionsScore_yes");
+		Assert.True(L.askForPermissionsScore.activeInHierarchy);
+		Click("askForPermissionsScore_no");
+		Engine.RunFor(0.3f);
+		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf);
+		Assert.Empty(FB.posts);
+		Assert.Equal(100, FB.scores["me"]);
+
+		Click("ingame_DefyButton");
+		Engine.RunFor(0.3f);
+		Assert.True(L.defyUI.activeInHierarchy);
+		Assert.Equal(new[] { true, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(L.ingame_gridFacebook, id).thick.enabled));
+		Row(L.ingame_gridFacebook, "f0").SendMessage("OnClick");
+		Click("defyUIdefyButton");
+		Assert.Equal(new[] { "f1" }, Assert.Single(FB.requests).to);
+		Engine.RunFor(0.3f);
+		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf);
+		Assert.False(L.defyUI.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void PermissionYesPostsTheBestAndBragPostsItThenReturns()
+	{
+		Game(false, 150, 180, 300);
+		FB.allowed.Add("publish_actions");
+		Connect();
+		NewBest();
+		Click("askForPermissionsScore_yes");
+		Assert.Equal(200, FB.scores["me"]);
+		Assert.True(L.ingame_brag.activeInHierarchy);
+
+		Click("inGameBrag_brag");
+		FB.Message post = Assert.Single(FB.posts);
+		Assert.Equal(new[] { "me" }, post.to);
+		Assert.Contains("200", post.text);
+		Engine.RunFor(0.3f);
+		Assert.True(GameOverPanel && !L.ingame_brag.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void DontBragReturnsWithoutPosting()
+	{
+		Game(true, 150, 180, 300);
+		Connect();
+		NewBest();
+		Click("inGameBrag_dontBrag");
+		Assert.True(GameOverPanel && !L.ingame_brag.activeSelf);
+		Assert.Empty(FB.posts);
+	}
 }
