@@ -44,6 +44,9 @@ namespace UnityEngine
 			Application.loadedLevel = index;
 			Application.loadedLevelName = sceneIndex.FirstOrDefault(p => p.Value == index).Key;
 			scenesByIndex[index]();
+			// The destroys that Awake asked for (duplicates of the kept managers) are done before any Start.
+			foreach (Object o in pendingDestroy.ToArray()) Object.DestroyImmediate(o);
+			pendingDestroy.Clear();
 		}
 
 		internal static void RequestLevel(string name) { pendingLevel = sceneIndex[name]; }
