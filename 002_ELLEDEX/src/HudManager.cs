@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// The in-game HUD: distance, speed gauge, clock, coin counter, the superman and continue gauges,
+/// The in-game HUD: distance, speed gauge, clock, the coins just added, the superman and continue gauges,
 /// the hint popup, and the Facebook friends' scores as lines on the way down.
 /// </summary>
 public class HudManager : MonoBehaviour
@@ -29,8 +29,6 @@ public class HudManager : MonoBehaviour
 	public Transform scoreLines;
 	public bool scoresAreOffLines = true;
 
-	int coins;
-
 	void Awake() {
 		instance = this;
 	}
@@ -48,8 +46,7 @@ public class HudManager : MonoBehaviour
 	}
 
 	public void addMoney(int money) {
-		coins += money;
-		labelMoney.text = coins.ToString();
+		labelMoney.text = money.ToString();
 	}
 
 	public void putPercentContinue(float superman, float continuePercent) {
