@@ -4,17 +4,23 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The game's UI: the HUD root (its first child the HUD camera), the pause and game-over roots
-	/// under UIGameManager, the SoundManager with one AudioSource per sound and music the code plays,
-	/// ManagerAch and GlobalManager.
+	/// under UIGameManager, the game's buttons on their screens and the back key's button above them,
+	/// the SoundManager with one AudioSource per sound and music the code plays, ManagerAch and GlobalManager.
 	/// </summary>
 	static partial void GameUI()
 	{
 		GameObject ui = New("UIGame", null, typeof(GlobalManager), typeof(ManagerAch));
 		UIGameManager game = ui.AddComponent<UIGameManager>();
 		T Widget<T>(string name, GameObject parent) where T : Component { return New(name, parent, typeof(T)).GetComponent<T>(); }
+		GameObject Button(GlobalEnums.enumButtonGame type, GameObject parent, params System.Type[] more)
+		{
+			GameObject b = New(type.ToString(), parent, more);
+			b.AddComponent<GameButton>().type = type;
+			return b;
+		}
 
 		game.UIRootHUDDisplay = New("UIRootHUDDisplay", ui);
-		New("HUDCamera", game.UIRootHUDDisplay, typeof(Camera), typeof(UICamera));
+		Camera hudCamera = New("HUDCamera", game.UIRootHUDDisplay, typeof(Camera), typeof(UICamera)).GetComponent<Camera>();
 		HudManager hud = game.UIRootHUDDisplay.AddComponent<HudManager>();
 		hud.labelDistance = Widget<UILabel>("distance", game.UIRootHUDDisplay);
 		hud.jaugeSpeed = Widget<UISlider>("jaugeSpeed", game.UIRootHUDDisplay);
@@ -31,12 +37,25 @@ public static partial class Scenes
 		hud.popUp.SetActive(false);
 		hud.scoreLines = New("scoreLines").transform;
 		hud.scoreLinePrefab = Prefab("scoreLine", typeof(UILabel), typeof(UITexture));
+		Button(GlobalEnums.enumButtonGame.Pause, game.UIRootHUDDisplay, typeof(UISprite));
+		// The superman button polls the touches itself, at the screen's bottom right, and acts on press.
+		GameObject superMan = Button(GlobalEnums.enumButtonGame.continueSuperMan, game.UIRootHUDDisplay, typeof(UISprite), typeof(UIEventTrigger), typeof(HUDButton));
+		superMan.transform.position = new Vector3(2.4f, -4.4f, 0);
+		superMan.GetComponent<HUDButton>().uicam = hudCamera;
+		superMan.GetComponent<UIEventTrigger>().onPress.Add(new EventDelegate(() => superMan.SendMessage("OnClick")));
 
 		game.UIRootPause = New("UIRootPause", ui, typeof(UILabel));
+		foreach (GlobalEnums.enumButtonGame type in new[] { GlobalEnums.enumButtonGame.Resume, GlobalEnums.enumButtonGame.inputGyro,
+			GlobalEnums.enumButtonGame.InputTouch, GlobalEnums.enumButtonGame.GameCenter, GlobalEnums.enumButtonGame.Achievements })
+			Button(type, game.UIRootPause, typeof(UILabel));
 		game.UIRootGameOver = New("UIRootGameOver", ui);
 		UIRootGameOverManager over = game.UIRootGameOver.AddComponent<UIRootGameOverManager>();
 		over.continueOffer = New("continueOffer", game.UIRootGameOver, typeof(UILabel));
 		over.finalGameOver = New("finalGameOver", game.UIRootGameOver, typeof(UILabel));
+		Button(GlobalEnums.enumButtonGame.paidContinue, over.continueOffer, typeof(UILabel));
+		Button(GlobalEnums.enumButtonGame.Retry, over.continueOffer, typeof(UILabel));
+		Button(GlobalEnums.enumButtonGame.Retry, over.finalGameOver, typeof(UILabel));
+		Button(GlobalEnums.enumButtonGame.back, ui);
 		over.labelDistance = Widget<UILabel>("distance", game.UIRootGameOver);
 		over.labelBest = Widget<UILabel>("best", game.UIRootGameOver);
 		over.labelMoney = Widget<UILabel>("money", game.UIRootGameOver);
