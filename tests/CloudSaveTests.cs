@@ -8,6 +8,7 @@ using Xunit;
 public class CloudSaveTests
 {
 	const string Key = "3pWBMddDK2X1O3+";
+	static readonly string Local = SecurePrefs.Encrypt("coins;1\n"), Cloud = SecurePrefs.Encrypt("coins;2\n"), Server = SecurePrefs.Encrypt("coins;3\n");
 
 	static byte[] Bytes(string text) { return Encoding.Unicode.GetBytes(text); }
 
@@ -23,7 +24,7 @@ public class CloudSaveTests
 		if (cloud != null) up.GameServices.slots[0] = Bytes(cloud);
 		if (server != null) up.GameServices.SetConflict(0, Bytes(server));
 		PlayerPrefs.SetInt("cloudversion", local);
-		PlayerPrefs.SetString(Key, "local");
+		PlayerPrefs.SetString(Key, Local);
 		Scenes.New("CloudManager", null, typeof(CloudManager));
 		Engine.Frame();
 		Assert.Empty(Engine.exceptions);
@@ -32,22 +33,22 @@ public class CloudSaveTests
 	[Fact]
 	public void NewerCloudReplacesLocalPrefsAndSavesOnPause()
 	{
-		Start(true, 2, "5\n" + Key + ";cloud\n");
-		Assert.Equal("cloud", PlayerPrefs.GetString(Key));
+		Start(true, 2, "5\n" + Key + ";" + Cloud + "\n");
+		Assert.Equal(Cloud, PlayerPrefs.GetString(Key));
 		Assert.Equal(5, PlayerPrefs.GetInt("cloudversion"));
 		up.GameServices.slots.Clear();
 		Engine.ApplicationPause(true);
-		Assert.Equal("5\n" + Key + ";cloud\n", Slot);
+		Assert.Equal("5\n" + Key + ";" + Cloud + "\n", Slot);
 	}
 
 	[Fact]
 	public void OlderCloudLeavesLocalPrefs()
 	{
-		Start(true, 3, "1\n" + Key + ";cloud\n");
-		Assert.Equal("local", PlayerPrefs.GetString(Key));
+		Start(true, 3, "1\n" + Key + ";" + Cloud + "\n");
+		Assert.Equal(Local, PlayerPrefs.GetString(Key));
 		Assert.Equal(3, PlayerPrefs.GetInt("cloudversion"));
 		Engine.ApplicationPause(true);
-		Assert.Equal("3\n" + Key + ";local\n", Slot);
+		Assert.Equal("3\n" + Key + ";" + Local + "\n", Slot);
 	}
 
 	[Fact]
@@ -68,12 +69,55 @@ public class CloudSaveTests
 	}
 
 	[Fact]
+	public void AGameSavedOnOnePhoneComesBackOnAFreshOne()
+	{
+		Launch.Fresh();
+		up.GameServices.signedIn = true;
+		Engine.LoadScene(Scenes.Game);
+		Engine.Frame();
+		int version = PlayerPrefs.GetInt("cloudversion");
+		VarsManager.Instance.setMusic(false);
+		GameManager gm = GameManager.instance;
+		Camera.main.transform.position = new Vector3(0, -12, 0);
+		gm.destroyAPlayer(gm.players[0].gameObject, true, false);
+		Assert.True(gm.gameIsOver);
+		Assert.Equal(version + 2, PlayerPrefs.GetInt("cloudversion"));
+		string save = Slot;
+		Assert.StartsWith(version + 2 + "\n" + Key + ";", save);
+		Assert.DoesNotMatch("HIGHSCORE|setttingmusic|12", save);
+
+		Launch.Fresh();
+		up.GameServices.signedIn = true;
+		up.GameServices.slots[0] = Bytes(save);
+		Engine.LoadScene(Scenes.Game);
+		Engine.Frame();
+		Assert.Equal(version + 2, PlayerPrefs.GetInt("cloudversion"));
+		SettingsTests.Relaunch();
+		Assert.Equal(12, VarsManager.Instance.getHighScore());
+		Assert.False(VarsManager.Instance.getMusic());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void EachStoredValueRaisesTheStoredVersionAndEveryThousandthSaves()
+	{
+		Launch.Fresh();
+		SecurePrefs.SetInt("coins", 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("cloudversion"));
+		Start(true, 998, null);
+		SecurePrefs.SetInt("coins", 2);
+		Assert.Null(Slot);
+		SecurePrefs.SetInt("coins", 3);
+		Assert.StartsWith("1000\n" + Key + ";", Slot);
+	}
+
+	[Fact]
 	public void ConflictKeepsTheHigherVersion()
 	{
-		Start(true, 0, "4\n" + Key + ";local\n", "3\n" + Key + ";server\n");
-		Assert.Equal("4\n" + Key + ";local\n", Resolved);
-		Start(true, 0, "4\n" + Key + ";local\n", "9\n" + Key + ";server\n");
-		Assert.Equal("9\n" + Key + ";server\n", Resolved);
+		Start(true, 0, "4\n" + Key + ";" + Local + "\n", "3\n" + Key + ";" + Server + "\n");
+		Assert.Equal("4\n" + Key + ";" + Local + "\n", Resolved);
+		Start(true, 0, "4\n" + Key + ";" + Local + "\n", "9\n" + Key + ";" + Server + "\n");
+		Assert.Equal("9\n" + Key + ";" + Server + "\n", Resolved);
 		Assert.Equal(Resolved, Slot);
 	}
 }

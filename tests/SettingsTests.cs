@@ -6,7 +6,7 @@ using Xunit;
 public class SettingsTests
 {
 	// The next launch: the kept managers go, the stored preferences stay.
-	static void Relaunch()
+	internal static void Relaunch()
 	{
 		Object.DestroyImmediate(VarsManager.Instance.gameObject);
 		Object.DestroyImmediate(Preferences.Instance.gameObject);
@@ -30,8 +30,7 @@ public class SettingsTests
 		Assert.False(v.getMusic() || v.getSound());
 		Assert.True(v.controlsGyro());
 		Assert.False(PlayerPrefs.HasKey("HIGHSCORE"));
-		Assert.DoesNotContain("120", PlayerPrefs.GetString(SecurePrefs.Encrypt("HIGHSCORE")));
-		Assert.NotEqual("", SecurePrefs.RAWGetString("HIGHSCORE"));
+		Assert.DoesNotMatch("HIGHSCORE|120", PlayerPrefs.GetString("3pWBMddDK2X1O3+", "HIGHSCORE"));
 		Assert.Empty(Engine.exceptions);
 	}
 
