@@ -112,12 +112,18 @@ public class CloudSaveTests
 	}
 
 	[Fact]
-	public void ConflictKeepsTheHigherVersion()
+	public void ConflictKeepsTheHigherVersionAndSavingGoesOn()
 	{
-		Start(true, 0, "4\n" + Key + ";" + Local + "\n", "3\n" + Key + ";" + Server + "\n");
-		Assert.Equal("4\n" + Key + ";" + Local + "\n", Resolved);
-		Start(true, 0, "4\n" + Key + ";" + Local + "\n", "9\n" + Key + ";" + Server + "\n");
-		Assert.Equal("9\n" + Key + ";" + Server + "\n", Resolved);
-		Assert.Equal(Resolved, Slot);
+		foreach (int v in new[] { 3, 9 })
+		{
+			string device = "4\n" + Key + ";" + Local + "\n", server = v + "\n" + Key + ";" + Server + "\n";
+			Start(true, 0, device, server);
+			string chosen = v > 4 ? server : device;
+			Assert.Equal(chosen, Resolved);
+			Assert.Equal(v > 4 ? Server : Local, PlayerPrefs.GetString(Key));
+			up.GameServices.slots.Clear();
+			Engine.ApplicationPause(true);
+			Assert.Equal(chosen, Slot);
+		}
 	}
 }

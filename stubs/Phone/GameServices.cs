@@ -1,8 +1,8 @@
 // Stand-in for the plugin's Java class up/GameServices (Google Play Games): sign-in, leaderboard bests, achievements
 // and cloud slots in memory. The cloud load answers by UnitySendMessage to "AndroidEventHandler":
 // onStateLoaded "status;key;base64data" (status 0, or 1 and no data when signed out; no data for an empty slot)
-// or onStateConflict "key;version;base64local;base64server" after a test's SetConflict. Quests, events,
-// snapshots and requests are only recorded.
+// or onStateConflict "key;version;base64local;base64server" after a test's SetConflict; a resolve answers
+// onStateLoaded with the chosen bytes. Quests, events, snapshots and requests are only recorded.
 using System;
 using System.Collections.Generic;
 
@@ -54,6 +54,7 @@ namespace up
 			slots[stateKey] = mergedData;
 			conflicts.Remove(stateKey);
 			version++;
+			Phone.UnitySendMessage("AndroidEventHandler", "onStateLoaded", "0;" + stateKey + ";" + Base64(mergedData));
 		}
 
 		public static void appState_load(int keyState)
