@@ -8,8 +8,10 @@ public static partial class Scenes
 	/// </summary>
 	static partial void GameScene()
 	{
-		LayerMask.NameToLayer("Player");
-		LayerMask.NameToLayer("Empty");
+		// The project's layer matrix: bubbles pass through each other and through the lines a dive broke.
+		int player = LayerMask.NameToLayer("Player");
+		Physics2D.IgnoreLayerCollision(player, player);
+		Physics2D.IgnoreLayerCollision(player, LayerMask.NameToLayer("Empty"));
 
 		GameObject camera = New("Main Camera", null, typeof(Camera), typeof(CameraGoDown));
 		camera.tag = "MainCamera";
@@ -24,15 +26,23 @@ public static partial class Scenes
 		rl.plateformPrefab = Prefab("Plateform", typeof(Plateform));
 		rl.listPrefab = Prefab("ListSmallPlateformes", typeof(ListSmallPlateformes), typeof(BoxCollider2D));
 		rl.smallPrefab = Prefab("SmallPlateforme", typeof(SmallPlateforme));
+		// Pieces are unit squares; RandomLevel spans a list's box over its pieces.
+		rl.listPrefab.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
 		rl.nbSmallPlateformes = 8;
 		rl.holeSize = 2;
 
 		PatternGenerator pg = level.AddComponent<PatternGenerator>();
 		pg.clonePrefab = Prefab("Clone", typeof(PlayerControl), typeof(PlayerHealth), typeof(PlayerVisual), typeof(Clone), typeof(Rigidbody2D), typeof(CircleCollider2D));
 		pg.clonePrefab.tag = "Player";
+		pg.clonePrefab.layer = player;
+		pg.clonePrefab.GetComponent<CircleCollider2D>().radius = 0.5f;
 		pg.clonePrefab.GetComponent<PlayerControl>().playerHealth = pg.clonePrefab.GetComponent<PlayerHealth>();
 		pg.ennemiPrefab = Prefab("Ennemi", typeof(Ennemi), typeof(BoxCollider2D));
+		pg.ennemiPrefab.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
+		pg.ennemiPrefab.GetComponent<BoxCollider2D>().isTrigger = true;
 		pg.coinPrefab = Prefab("Coin", typeof(Coin), typeof(CircleCollider2D));
+		pg.coinPrefab.GetComponent<CircleCollider2D>().radius = 0.5f;
+		pg.coinPrefab.GetComponent<CircleCollider2D>().isTrigger = true;
 		pg.coinPrefab.GetComponent<Coin>().tourne = New("Spin", pg.coinPrefab, typeof(tourne)).GetComponent<tourne>();
 		pg.explosionPrefab = Explosion("Explosion");
 		pg.explosionSPrefab = Explosion("ExplosionS");

@@ -68,10 +68,11 @@ public class GameTests
 		b.transform.position = new Vector3(gm.seperatePlayersDistanceMin / 2, 0, 0);
 		Engine.Frame();
 		Assert.True(a.rigidbody2D.velocity.x < 0 && b.rigidbody2D.velocity.x > 0);
+		Assert.True(b.transform.position.x - a.transform.position.x > gm.seperatePlayersDistanceMin / 2);
 
 		b.transform.position = new Vector3(gm.seperatePlayersDistanceMin * 2, 0, 0);
 		Vector2 before = b.rigidbody2D.velocity;
 		Engine.Frame();
-		Assert.Equal(before, b.rigidbody2D.velocity);
+		Assert.Equal(before.x, b.rigidbody2D.velocity.x);
 	}
 }

@@ -13,6 +13,8 @@ public static class Launch
 	{
 		Engine.Reset();
 		ELLEDEX.Utils.Spawner.queue.Clear();
+		// The same level on each run.
+		UnityEngine.Random.seed = 1;
 		string data = Path.Combine(Path.GetTempPath(), "elledex-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(data);
 		Application.persistentDataPath = data;

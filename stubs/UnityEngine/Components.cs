@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics, camera, audio, particles and rendering components.
-// They keep their values; nothing is simulated, heard or drawn.
+// They keep their values; Physics2D.cs moves the 2D bodies, and nothing is heard or drawn.
 using System;
 using System.Collections.Generic;
 
@@ -20,15 +20,24 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider2D : Behaviour { }
-	public class CircleCollider2D : Collider2D { }
-	public class BoxCollider2D : Collider2D { }
-	public class Collider : Component { }
-
-	public static class Physics2D
+	/// <summary>A shape in the xy plane, scaled by its transform; a trigger reports contacts and stops nothing.</summary>
+	public class Collider2D : Behaviour
 	{
-		public static Vector2 gravity { get; set; } = new Vector2(0, -9.81f);
+		public bool isTrigger { get; set; }
 	}
+
+	public class CircleCollider2D : Collider2D
+	{
+		public float radius { get; set; } = 0.5f;
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size { get; set; } = new Vector2(1, 1);
+		public Vector2 offset { get; set; }
+	}
+
+	public class Collider : Component { }
 
 	public struct Ray
 	{

@@ -82,6 +82,7 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
+				Physics2D.Step(Time.fixedDeltaTime);
 			}
 			RunStarts();
 			Broadcast("Update");

@@ -218,6 +218,9 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
+		static int seedValue;
+
+		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random(value); } }
 
 		public static float value { get { return (float)rng.NextDouble(); } }
 		/// <summary>An int from min (inclusive) to max (exclusive).</summary>
