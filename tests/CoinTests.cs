@@ -65,6 +65,8 @@ public class CoinTests
 		Launch.Game();
 		GameManager gm = GameManager.instance;
 		gm.speedUpMax = 4;
+		// Out of play, so it is not carried off the top meanwhile.
+		gm.players[0].setActivated(false);
 		gm.startSpeedUp();
 		gm.startSpeedUp();
 		Assert.Equal(0.7f, HudManager.instance.jaugeSpeed.value, 3);

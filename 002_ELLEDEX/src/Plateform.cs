@@ -11,4 +11,6 @@ public class Plateform : MonoBehaviour
 	public bool bonus;
 	public bool crate;
 	public bool empty;
+	/// <summary>What its pieces are made of: it sets how a bubble on them is steered.</summary>
+	public GlobalEnums.Mat mat;
 }

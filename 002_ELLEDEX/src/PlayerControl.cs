@@ -3,7 +3,8 @@ using System.Collections;
 using ELLEDEX.Utils;
 
 /// <summary>
-/// A bubble. GameManager moves it (superman, bomb, respawn) and pauses its body; RandomLevel readies it
+/// A bubble. It is steered by ManagerInputs on the line it rests on, and lost on an enemy or off the top of
+/// the screen. GameManager moves it (superman, bomb, respawn) and pauses its body; RandomLevel readies it
 /// when it comes out of the pool.
 /// </summary>
 public class PlayerControl : MonoBehaviour
@@ -13,10 +14,57 @@ public class PlayerControl : MonoBehaviour
 	public bool activated;
 	public bool bomb;
 	Vector2 velocityBeforePause;
+	/// <summary>The material of the line it rests on; Air when it rests on none.</summary>
+	GlobalEnums.Mat mat = GlobalEnums.Mat.Air;
 
 	public void setActivated(bool activated)
 	{
 		this.activated = activated;
+	}
+
+	void FixedUpdate()
+	{
+		GameManager gm = GameManager.instance;
+		// A dive is steered by GameManager; a bomb holds the bubble still.
+		if(!activated || gm.PAUSED || bomb || gm.superMan) return;
+		float input = ManagerInputs.instance.inputToPlayer;
+		rigidbody2D.AddForce(new Vector2(input * gm.moveForce(mat), 0));
+		Vector2 velocity = rigidbody2D.velocity;
+		// In the air the factor is 0: no slowing down there.
+		if(input == 0 && gm.factorReduceSpeedX(mat) != 0) velocity.x *= gm.factorReduceSpeedX(mat);
+		velocity.x = Mathf.Clamp(velocity.x, -gm.maxSpeedX(mat), gm.maxSpeedX(mat));
+		if(velocity.y < -gm.playerMaxSpeedY) velocity.y = -gm.playerMaxSpeedY;
+		rigidbody2D.velocity = velocity;
+	}
+
+	/// <summary>A bubble the camera leaves behind, above the top of the screen, is lost.</summary>
+	void Update()
+	{
+		if(!activated || GameManager.instance.PAUSED) return;
+		CameraGoDown cam = CameraGoDown.instance;
+		if(transform.position.y > cam.transform.position.y + cam.camera.orthographicSize) {
+			GameManager.instance.destroyAPlayer(gameObject, true, false);
+		}
+	}
+
+	void OnCollisionEnter2D(Collision2D coll)
+	{
+		if(coll.gameObject.GetComponent<ListSmallPlateformes>() != null) {
+			mat = coll.gameObject.transform.parent.GetComponent<Plateform>().mat;
+		}
+	}
+
+	void OnCollisionExit2D(Collision2D coll)
+	{
+		mat = GlobalEnums.Mat.Air;
+	}
+
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if(!activated) return;
+		if(other.GetComponent<Ennemi>() != null && !playerHealth.intouchable) {
+			GameManager.instance.destroyAPlayer(gameObject, false, true);
+		}
 	}
 
 	/// <summary>The bubble goes on falling out of sight for a moment before it goes back to the pool.</summary>

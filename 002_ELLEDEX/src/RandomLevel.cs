@@ -61,6 +61,10 @@ public class RandomLevel : MonoBehaviour
 		p.plateformes.Clear();
 		p.coins.Clear();
 		p.playerForSuperManDestruction = null;
+		float mat = Random.value;
+		if(mat < Mathf.Lerp(gm.pattern_percentGluanteStart, gm.pattern_percentGluanteEnd, percent)) p.mat = GlobalEnums.Mat.Gluante;
+		else if(mat < Mathf.Lerp(gm.pattern_percentNormalAndGluanteCumulatedStart, gm.pattern_percentNormalAndGluanteCumulatedEnd, percent)) p.mat = GlobalEnums.Mat.Normale;
+		else p.mat = GlobalEnums.Mat.Glace;
 
 		int hole = Random.Range(0, nbSmallPlateformes - holeSize + 1);
 		addList(p, 0, hole);
@@ -86,6 +90,10 @@ public class RandomLevel : MonoBehaviour
 		// A superman dive moved it to the Empty layer and a bomb turned its collider off.
 		list.gameObject.layer = listPrefab.layer;
 		list.collider2D.enabled = true;
+		// Its box spans its pieces, each one unit wide.
+		BoxCollider2D box = list.GetComponent<BoxCollider2D>();
+		box.size = new Vector2(to - from, box.size.y);
+		box.offset = new Vector2((from + to - nbSmallPlateformes) * 0.5f, 0);
 		list.smallPlateformes.Clear();
 		for(int i = from; i < to; i++) {
 			SmallPlateforme small = Spawner.Instantiate(smallPrefab).GetComponent<SmallPlateforme>();

@@ -1,0 +1,151 @@
+using System;
+using System.Linq;
+using ELLEDEX.Utils;
+using GlobalEnums;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The bubble in play: it falls, rests on the lines, is steered, and is lost off the top or on an enemy.</summary>
+public class PlayTests
+{
+	/// <summary>The game scene after its first frame, with no enemy or coin on its lines.</summary>
+	static GameManager Play()
+	{
+		Launch.Fresh();
+		Engine.LoadScene(Scenes.Game);
+		GameManager gm = GameManager.instance;
+		gm.percentRandomEnnemiesBegin = gm.percentRandomEnnemiesEnd = gm.percentRandomCoins = 0;
+		Engine.Frame();
+		return gm;
+	}
+
+	/// <summary>A finger on the right (1) or left (-1) half of the screen, or none (0).</summary>
+	static void Finger(float side)
+	{
+		Input.touches = side == 0 ? new Touch[0] : new[] { new Touch { position = new Vector2(Screen.width * (side > 0 ? 0.75f : 0.25f), 100) } };
+	}
+
+	static float X(ListSmallPlateformes list) { return list.smallPlateformes.Average(s => s.transform.position.x); }
+
+	/// <summary>
+	/// Drops the bubble onto the first line, made of mat, at the end of its longest list away from the hole.
+	/// Returns the way to the hole (1 right, -1 left).
+	/// </summary>
+	static float Land(PlayerControl pc, Mat mat)
+	{
+		Plateform line = RandomLevel.instance.plateforms.transform.GetChild(0).GetComponent<Plateform>();
+		line.mat = mat;
+		ListSmallPlateformes list = line.plateformes.OrderBy(l => l.smallPlateformes.Count).Last();
+		ListSmallPlateformes other = line.plateformes.FirstOrDefault(l => l != list);
+		float toHole = Mathf.Sign((other != null ? X(other) : 0) - X(list));
+		SmallPlateforme end = toHole > 0 ? list.smallPlateformes.First() : list.smallPlateformes.Last();
+		pc.transform.position = end.transform.position + new Vector3(0, 2, 0);
+		pc.rigidbody2D.velocity = Vector2.zero;
+		Engine.RunFor(0.5f);
+		return toHole;
+	}
+
+	[Fact]
+	public void TheBubbleRestsOnALineFallsThroughItsHoleAndIsCarriedOffTheTop()
+	{
+		GameManager gm = Play();
+		PlayerControl pc = gm.players[0];
+		float lineY = RandomLevel.instance.plateforms.transform.GetChild(0).position.y;
+		float toHole = Land(pc, Mat.Normale);
+		Assert.Equal(lineY + 1, pc.transform.position.y, 1);
+		Vector3 rest = pc.transform.position;
+		Engine.RunFor(0.3f);
+		Assert.Equal(rest.x, pc.transform.position.x);
+		Assert.Equal(rest.y, pc.transform.position.y, 2);
+
+		Finger(toHole);
+		for (int i = 0; i < 300 && pc.transform.position.y > lineY - 1; i++) Engine.Frame();
+		Assert.True(pc.transform.position.y < lineY - 1);
+		Finger(0);
+
+		Land(pc, Mat.Normale);
+		for (int i = 0; i < 600 && !gm.gameIsOver; i++) Engine.Frame();
+		Assert.True(pc.transform.position.y > Camera.main.transform.position.y + Camera.main.orthographicSize);
+		Assert.Empty(gm.players);
+		Assert.True(UIRootGameOverManager.Instance.finalGameOver.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void TheLineUnderTheBubbleSetsItsPushTopSpeedAndSlowingDown()
+	{
+		GameManager gm = Play();
+		CameraGoDown.instance.STOP = true;
+		PlayerControl pc = gm.players[0];
+		Rigidbody2D body = pc.rigidbody2D;
+		float toHole = 0, glace = 0, gluante = 0;
+		foreach (Mat mat in new[] { Mat.Glace, Mat.Gluante })
+		{
+			toHole = Land(pc, mat);
+			Finger(toHole);
+			float top = 0;
+			for (int i = 0; i < 36; i++)
+			{
+				Engine.Frame();
+				top = Math.Max(top, body.velocity.x * toHole);
+			}
+			Assert.InRange(top, 0.5f, gm.maxSpeedX(mat) + 0.001f);
+			if (mat == Mat.Glace) glace = top; else gluante = top;
+		}
+		Assert.True(glace > gluante);
+		Assert.Equal(gm.maxSpeedX(Mat.Gluante), gluante, 3);
+
+		Finger(0);
+		Engine.Frame();
+		float before = body.velocity.x;
+		Engine.Frame();
+		float f = gm.factorReduceSpeedX(Mat.Gluante);
+		Assert.InRange(body.velocity.x / before, f * f - 0.001f, f + 0.001f);
+
+		Finger(-toHole);
+		Engine.RunFor(0.2f);
+		Assert.True(body.velocity.x * toHole < 0);
+		Finger(0);
+		VarsManager.Instance.useGyro = true;
+		Input.gyro.gravity = new Vector3(0.5f * toHole, 0, 0);
+		Engine.RunFor(0.4f);
+		Assert.Equal(0.5f * toHole, ManagerInputs.instance.inputToPlayer);
+		Assert.True(body.velocity.x * toHole > 0);
+	}
+
+	[Fact]
+	public void AnEnemyTakesTheBubbleUnlessItIsIntouchable()
+	{
+		GameManager gm = Play();
+		PlayerControl pc = gm.players[0];
+		GameObject enemy = Spawner.Instantiate(PatternGenerator.instance.ennemiPrefab);
+		pc.playerHealth.setIntouchable();
+		enemy.transform.position = pc.transform.position;
+		Engine.Frame();
+		Assert.Contains(pc, gm.players);
+
+		Engine.RunFor(gm.delayIntouchable);
+		enemy.transform.position = pc.transform.position;
+		Engine.Frame();
+		Assert.Empty(gm.players);
+		Assert.True(gm.gameIsOver);
+		Assert.Contains("Die_because_of_a_Red_square", up.GameServices.unlocked);
+	}
+
+	[Fact]
+	public void TheCameraAndTheDistanceWaitWhileTheContinueIsOffered()
+	{
+		GameManager gm = Play();
+		gm.money = gm.coinsForContinue;
+		Transform camera = Camera.main.transform;
+		gm.players[0].transform.position = new Vector3(0, camera.position.y + Camera.main.orthographicSize + 0.5f, 0);
+		Engine.Frame();
+		Assert.True(UIRootGameOverManager.Instance.continueOffer.activeSelf);
+
+		float y = camera.position.y;
+		string distance = HudManager.instance.labelDistance.text;
+		Engine.RunFor(3f);
+		Assert.Equal(y, camera.position.y);
+		Assert.Equal(distance, HudManager.instance.labelDistance.text);
+	}
+}
