@@ -24,6 +24,11 @@ public static partial class Scenes
 		RandomLevel rl = level.AddComponent<RandomLevel>();
 		rl.plateforms = New("Plateforms", level);
 		rl.plateformPrefab = Prefab("Plateform", typeof(Plateform));
+		// A line's bonus stands in its Bonus object, which the bubble touches.
+		GameObject bonus = New("Bonus", rl.plateformPrefab, typeof(CircleCollider2D));
+		bonus.GetComponent<CircleCollider2D>().radius = 0.75f;
+		bonus.GetComponent<CircleCollider2D>().isTrigger = true;
+		rl.plateformPrefab.GetComponent<Plateform>().bonusGO = bonus;
 		rl.listPrefab = Prefab("ListSmallPlateformes", typeof(ListSmallPlateformes), typeof(BoxCollider2D));
 		rl.smallPrefab = Prefab("SmallPlateforme", typeof(SmallPlateforme));
 		// Pieces are unit squares; RandomLevel spans a list's box over its pieces.
@@ -44,6 +49,7 @@ public static partial class Scenes
 		pg.coinPrefab.GetComponent<CircleCollider2D>().radius = 0.5f;
 		pg.coinPrefab.GetComponent<CircleCollider2D>().isTrigger = true;
 		pg.coinPrefab.GetComponent<Coin>().tourne = New("Spin", pg.coinPrefab, typeof(tourne)).GetComponent<tourne>();
+		pg.bombPrefab = Prefab("Bomb");
 		pg.explosionPrefab = Explosion("Explosion");
 		pg.explosionSPrefab = Explosion("ExplosionS");
 		pg.bombExplosionPrefab = Explosion("BombExplosion");

@@ -8,13 +8,14 @@ using Xunit;
 /// <summary>The bubble in play: it falls, rests on the lines, is steered, and is lost off the top or on an enemy.</summary>
 public class PlayTests
 {
-	/// <summary>The game scene after its first frame, with no enemy or coin on its lines.</summary>
-	static GameManager Play()
+	/// <summary>The game scene after its first frame, with no enemy, coin or bonus on its lines.</summary>
+	internal static GameManager Play()
 	{
 		Launch.Fresh();
 		Engine.LoadScene(Scenes.Game);
 		GameManager gm = GameManager.instance;
 		gm.percentRandomEnnemiesBegin = gm.percentRandomEnnemiesEnd = gm.percentRandomCoins = 0;
+		gm.percentRandomTimer = gm.percentRandomSpeedUp = gm.percentRandomClone = gm.percentRandomMagnet = gm.percentRandomBomb = 0;
 		Engine.Frame();
 		return gm;
 	}

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using ELLEDEX.Utils;
 
 /// <summary>
-/// Holds the prefabs of the pooled game objects (bubbles, enemies, coins, explosions) and the coins in
-/// play. The Spawner only hands out copies of prefabs it was given first.
+/// Holds the prefabs of the pooled game objects (bubbles, enemies, coins, bombs, explosions) and the coins a
+/// magnet draws. The Spawner only hands out copies of prefabs it was given first.
 /// </summary>
 public class PatternGenerator : MonoBehaviour
 {
@@ -16,11 +16,12 @@ public class PatternGenerator : MonoBehaviour
 	public GameObject explosionPrefab;
 	public GameObject explosionSPrefab;
 	public GameObject coinPrefab;
+	public GameObject bombPrefab;
 
 	void Awake()
 	{
 		instance = this;
-		foreach(GameObject prefab in new GameObject[] { bombExplosionPrefab, clonePrefab, ennemiPrefab, explosionPrefab, explosionSPrefab, coinPrefab })
+		foreach(GameObject prefab in new GameObject[] { bombExplosionPrefab, clonePrefab, ennemiPrefab, explosionPrefab, explosionSPrefab, coinPrefab, bombPrefab })
 			Spawner.InitPrefab(prefab, 10);
 	}
 }

@@ -3,8 +3,8 @@ using System.Collections;
 using ELLEDEX.Utils;
 
 /// <summary>
-/// A bubble. It is steered by ManagerInputs on the line it rests on, and lost on an enemy or off the top of
-/// the screen. GameManager moves it (superman, bomb, respawn) and pauses its body; RandomLevel readies it
+/// A bubble. It is steered by ManagerInputs on the line it rests on, takes the coins and bonuses it touches,
+/// and is lost on an enemy or off the top of the screen. GameManager moves it (superman, bomb, respawn) and pauses its body; RandomLevel readies it
 /// when it comes out of the pool.
 /// </summary>
 public class PlayerControl : MonoBehaviour
@@ -16,6 +16,8 @@ public class PlayerControl : MonoBehaviour
 	Vector2 velocityBeforePause;
 	/// <summary>The material of the line it rests on; Air when it rests on none.</summary>
 	GlobalEnums.Mat mat = GlobalEnums.Mat.Air;
+	/// <summary>Until then (Timer's time) a magnet draws the coins in range.</summary>
+	float magnetEnd;
 
 	public void setActivated(bool activated)
 	{
@@ -35,6 +37,17 @@ public class PlayerControl : MonoBehaviour
 		velocity.x = Mathf.Clamp(velocity.x, -gm.maxSpeedX(mat), gm.maxSpeedX(mat));
 		if(velocity.y < -gm.playerMaxSpeedY) velocity.y = -gm.playerMaxSpeedY;
 		rigidbody2D.velocity = velocity;
+
+		if(Timer.getTime() < magnetEnd) {
+			foreach(Transform line in RandomLevel.instance.plateforms.transform) {
+				foreach(Coin coin in line.GetComponent<Plateform>().coins.ToArray()) {
+					if(Vector2.Distance(coin.transform.position, transform.position) < gm.magnetRange) {
+						coin.gotoPlayer(this);
+						PatternGenerator.instance.coins.Add(coin);
+					}
+				}
+			}
+		}
 	}
 
 	/// <summary>A bubble the camera leaves behind, above the top of the screen, is lost.</summary>
@@ -62,8 +75,51 @@ public class PlayerControl : MonoBehaviour
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if(!activated) return;
-		if(other.GetComponent<Ennemi>() != null && !playerHealth.intouchable) {
-			GameManager.instance.destroyAPlayer(gameObject, false, true);
+		Plateform line = other.transform.parent == null ? null : other.transform.parent.GetComponent<Plateform>();
+		if(other.GetComponent<Ennemi>() != null) {
+			if(!playerHealth.intouchable) GameManager.instance.destroyAPlayer(gameObject, false, true);
+		}
+		else if(other.GetComponent<Coin>() != null) {
+			other.GetComponent<Coin>().startGoToHud(0.5f);
+		}
+		else if(line != null && line.bonus && line.bonusGO == other.gameObject) {
+			takeBonus(line);
+		}
+	}
+
+	/// <summary>The bonus goes back to the Spawner and does its job; a bomb is the bonus without a Coin.</summary>
+	void takeBonus(Plateform line)
+	{
+		GameManager gm = GameManager.instance;
+		GameObject it = line.bonusGO.transform.GetChild(0).gameObject;
+		line.bonus = false;
+		line.bonusGO.SetActive(false);
+		Spawner.Destroy(it);
+		Coin bonus = it.GetComponent<Coin>();
+		if(bonus == null) {
+			gm.startBomb(it);
+			return;
+		}
+		switch(bonus.obj) {
+			case GlobalEnums.Obj.SpeedUp:
+				if(gm.canHaveAnotherSpeedUp()) gm.startSpeedUp();
+				break;
+			case GlobalEnums.Obj.Timer:
+				gm.giveMeMoreTime(false);
+				break;
+			case GlobalEnums.Obj.Clone:
+				// Started on this one's spot, GameManager.separatePlayers pushes the two apart.
+				if(gm.players.Count < gm.maxPlayersSimultane) {
+					GameObject clone = Spawner.Instantiate(PatternGenerator.instance.clonePrefab);
+					clone.transform.position = transform.position;
+					RandomLevel.instance.prepareClone(clone);
+					clone.GetComponent<PlayerControl>().setActivated(true);
+					gm.addPlayer(clone);
+				}
+				break;
+			case GlobalEnums.Obj.Magnet:
+				magnetEnd = Timer.getTime() + gm.magnetDuration;
+				break;
 		}
 	}
 

@@ -61,6 +61,8 @@ public class RandomLevel : MonoBehaviour
 		p.plateformes.Clear();
 		p.coins.Clear();
 		p.playerForSuperManDestruction = null;
+		p.bonus = false;
+		p.bonusGO.SetActive(false);
 		float mat = Random.value;
 		if(mat < Mathf.Lerp(gm.pattern_percentGluanteStart, gm.pattern_percentGluanteEnd, percent)) p.mat = GlobalEnums.Mat.Gluante;
 		else if(mat < Mathf.Lerp(gm.pattern_percentNormalAndGluanteCumulatedStart, gm.pattern_percentNormalAndGluanteCumulatedEnd, percent)) p.mat = GlobalEnums.Mat.Normale;
@@ -74,7 +76,17 @@ public class RandomLevel : MonoBehaviour
 			Coin coin = addOnAPiece(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>();
 			coin.Init(GlobalEnums.Obj.Coin, p);
 			p.coins.Add(coin);
-			PatternGenerator.instance.coins.Add(coin);
+		}
+		// At most one bonus a line, each kind by its chance.
+		float bonus = Random.value;
+		GlobalEnums.Obj[] kinds = { GlobalEnums.Obj.Timer, GlobalEnums.Obj.SpeedUp, GlobalEnums.Obj.Clone, GlobalEnums.Obj.Magnet };
+		float[] chances = { gm.percentRandomTimer, gm.percentRandomSpeedUp, gm.percentRandomClone, gm.percentRandomMagnet };
+		for(int i = 0; i < kinds.Length && !p.bonus; i++) {
+			bonus -= chances[i];
+			if(bonus < 0) addBonus(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>().Init(kinds[i], p);
+		}
+		if(!p.bonus && bonus < gm.percentRandomBomb) {
+			addBonus(p, PatternGenerator.instance.bombPrefab);
 		}
 		if(!safe && Random.value < Mathf.Lerp(gm.percentRandomEnnemiesBegin, gm.percentRandomEnnemiesEnd, percent)) {
 			addOnAPiece(p, PatternGenerator.instance.ennemiPrefab);
@@ -114,6 +126,22 @@ public class RandomLevel : MonoBehaviour
 		return g;
 	}
 
+	/// <summary>
+	/// The line's bonusGO is where a bubble touches its bonus: it stands on a piece and holds the bonus,
+	/// which is given back to the Spawner when taken or with the line.
+	/// </summary>
+	GameObject addBonus(Plateform p, GameObject prefab)
+	{
+		GameObject g = addOnAPiece(p, prefab);
+		p.bonusGO.SetActive(true);
+		// A bomb turned its collider off.
+		p.bonusGO.collider2D.enabled = true;
+		p.bonusGO.transform.position = g.transform.position;
+		g.transform.parent = p.bonusGO.transform;
+		p.bonus = true;
+		return g;
+	}
+
 	/// <summary>Adds n lines.</summary>
 	public void createAPattern(bool safe, int n)
 	{
@@ -138,12 +166,16 @@ public class RandomLevel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes the line out of the level at once, then gives its pieces, coins, enemies and the
-	/// explosions kept on its pieces back to the Spawner: all at once, or one list per frame.
+	/// Takes the line out of the level and gives its bonus back to the Spawner at once, then its pieces,
+	/// coins, enemies and the explosions kept on its pieces: all at once, or one list per frame.
 	/// </summary>
 	public IEnumerator DestroyPlateform2(Plateform p, bool atOnce)
 	{
 		p.transform.parent = null;
+		if(p.bonus) {
+			p.bonus = false;
+			Spawner.Destroy(p.bonusGO.transform.GetChild(0).gameObject);
+		}
 		foreach(ListSmallPlateformes list in p.plateformes) {
 			if(!atOnce) yield return null;
 			foreach(SmallPlateforme small in list.smallPlateformes) {
