@@ -4,8 +4,8 @@ using ELLEDEX.Utils;
 
 /// <summary>
 /// A bubble. It is steered by ManagerInputs on the line it rests on, takes the coins and bonuses it touches,
-/// and is lost on an enemy or off the top of the screen. GameManager moves it (superman, bomb, respawn) and pauses its body; RandomLevel readies it
-/// when it comes out of the pool.
+/// and is lost on an enemy or off the top of the screen. GameManager moves it (superman, bomb, respawn) and
+/// pauses its body; RandomLevel readies it when it comes out of the pool.
 /// </summary>
 public class PlayerControl : MonoBehaviour
 {

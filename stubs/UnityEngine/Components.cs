@@ -53,7 +53,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>Nothing is simulated, so a ray hits nothing.</summary>
+		/// <summary>No 3D physics is simulated, so a ray hits nothing.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default(RaycastHit); return false; }
 	}
 
