@@ -61,6 +61,12 @@ public class RandomLevel : MonoBehaviour
 		p.plateformes.Clear();
 		p.coins.Clear();
 		p.playerForSuperManDestruction = null;
+		p.bonus = false;
+		p.bonusGO.SetActive(false);
+		float mat = Random.value;
+		if(mat < Mathf.Lerp(gm.pattern_percentGluanteStart, gm.pattern_percentGluanteEnd, percent)) p.mat = GlobalEnums.Mat.Gluante;
+		else if(mat < Mathf.Lerp(gm.pattern_percentNormalAndGluanteCumulatedStart, gm.pattern_percentNormalAndGluanteCumulatedEnd, percent)) p.mat = GlobalEnums.Mat.Normale;
+		else p.mat = GlobalEnums.Mat.Glace;
 
 		int hole = Random.Range(0, nbSmallPlateformes - holeSize + 1);
 		addList(p, 0, hole);
@@ -70,7 +76,17 @@ public class RandomLevel : MonoBehaviour
 			Coin coin = addOnAPiece(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>();
 			coin.Init(GlobalEnums.Obj.Coin, p);
 			p.coins.Add(coin);
-			PatternGenerator.instance.coins.Add(coin);
+		}
+		// At most one bonus a line, each kind by its chance.
+		float bonus = Random.value;
+		GlobalEnums.Obj[] kinds = { GlobalEnums.Obj.Timer, GlobalEnums.Obj.SpeedUp, GlobalEnums.Obj.Clone, GlobalEnums.Obj.Magnet };
+		float[] chances = { gm.percentRandomTimer, gm.percentRandomSpeedUp, gm.percentRandomClone, gm.percentRandomMagnet };
+		for(int i = 0; i < kinds.Length && !p.bonus; i++) {
+			bonus -= chances[i];
+			if(bonus < 0) addBonus(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>().Init(kinds[i], p);
+		}
+		if(!p.bonus && bonus < gm.percentRandomBomb) {
+			addBonus(p, PatternGenerator.instance.bombPrefab);
 		}
 		if(!safe && Random.value < Mathf.Lerp(gm.percentRandomEnnemiesBegin, gm.percentRandomEnnemiesEnd, percent)) {
 			addOnAPiece(p, PatternGenerator.instance.ennemiPrefab);
@@ -86,6 +102,10 @@ public class RandomLevel : MonoBehaviour
 		// A superman dive moved it to the Empty layer and a bomb turned its collider off.
 		list.gameObject.layer = listPrefab.layer;
 		list.collider2D.enabled = true;
+		// Its box spans its pieces, each one unit wide.
+		BoxCollider2D box = list.GetComponent<BoxCollider2D>();
+		box.size = new Vector2(to - from, box.size.y);
+		box.offset = new Vector2((from + to - nbSmallPlateformes) * 0.5f, 0);
 		list.smallPlateformes.Clear();
 		for(int i = from; i < to; i++) {
 			SmallPlateforme small = Spawner.Instantiate(smallPrefab).GetComponent<SmallPlateforme>();
@@ -103,6 +123,22 @@ public class RandomLevel : MonoBehaviour
 		GameObject g = Spawner.Instantiate(prefab);
 		g.transform.parent = p.transform;
 		g.transform.position = list.smallPlateformes[Random.Range(0, list.smallPlateformes.Count)].transform.position + Vector3.up;
+		return g;
+	}
+
+	/// <summary>
+	/// The line's bonusGO is where a bubble touches its bonus: it stands on a piece and holds the bonus,
+	/// which is given back to the Spawner when taken or with the line.
+	/// </summary>
+	GameObject addBonus(Plateform p, GameObject prefab)
+	{
+		GameObject g = addOnAPiece(p, prefab);
+		p.bonusGO.SetActive(true);
+		// A bomb turned its collider off.
+		p.bonusGO.collider2D.enabled = true;
+		p.bonusGO.transform.position = g.transform.position;
+		g.transform.parent = p.bonusGO.transform;
+		p.bonus = true;
 		return g;
 	}
 
@@ -130,12 +166,16 @@ public class RandomLevel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes the line out of the level at once, then gives its pieces, coins, enemies and the
-	/// explosions kept on its pieces back to the Spawner: all at once, or one list per frame.
+	/// Takes the line out of the level and gives its bonus back to the Spawner at once, then its pieces,
+	/// coins, enemies and the explosions kept on its pieces: all at once, or one list per frame.
 	/// </summary>
 	public IEnumerator DestroyPlateform2(Plateform p, bool atOnce)
 	{
 		p.transform.parent = null;
+		if(p.bonus) {
+			p.bonus = false;
+			Spawner.Destroy(p.bonusGO.transform.GetChild(0).gameObject);
+		}
 		foreach(ListSmallPlateformes list in p.plateformes) {
 			if(!atOnce) yield return null;
 			foreach(SmallPlateforme small in list.smallPlateformes) {

@@ -85,6 +85,7 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
+				Physics2D.Step(Time.fixedDeltaTime);
 			}
 			RunStarts();
 			Broadcast("Update");
