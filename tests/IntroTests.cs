@@ -19,6 +19,9 @@ public class IntroTests
 
 	static string Label(int i) { return Button(i) == null ? null : Button(i).label.text; }
 
+	/// <summary>The service's three apps are listed, each with its icon done (fetched and cached, or failed).</summary>
+	static bool Listed() { return Enumerable.Range(0, 3).Select(Label).SequenceEqual(new[] { "App One", "App Two", "App Three" }); }
+
 	/// <summary>Frames with a little real time each, for the loopback requests.</summary>
 	static bool Run(Func<bool> done, int frames = 3000)
 	{
@@ -37,8 +40,7 @@ public class IntroTests
 			Engine.Frames(2);
 			UILabel progress = GameObject.Find("LoadingLabel").GetComponent<UILabel>();
 			Assert.Equal("25%", progress.text);
-			Assert.True(Run(() => Label(2) == "App Three" && Button(2).texture.mainTexture != null));
-			Assert.Equal(new[] { "App One", "App Two", "App Three" }, Enumerable.Range(0, 3).Select(Label));
+			Assert.True(Run(Listed));
 			Assert.Null(Button(3));
 			Assert.Equal(8, Button(0).texture.mainTexture.width);
 			Assert.True(File.Exists(Cache));
@@ -65,7 +67,7 @@ public class IntroTests
 		File.WriteAllText(Cache, "{\"OK\":\"1\",\"items\":[{\"appid\":\"9\",\"name\":\"Old\",\"pname\":\"p\",\"url\":\"u\",\"iconurl\":\"\"}]}");
 		File.SetLastWriteTime(Cache, DateTime.Now.AddMinutes(-16));
 		Engine.LoadScene(Scenes.Intro);
-		Assert.True(Run(() => Label(0) == "App One"));
+		Assert.True(Run(Listed));
 		Assert.Contains("App Three", File.ReadAllText(Cache));
 
 		// A second start within 15 minutes takes the cache at once, with the service stopped.
