@@ -206,6 +206,25 @@ public class FacebookTests
 	}
 
 	[Fact]
+	public void WithNoNewBestPermissionYesPostsTheBestOnceAndReturns()
+	{
+		Game(false, 150, 180, 300);
+		FB.allowed.Add("publish_actions");
+		Connect();
+		Camera.main.transform.position = new Vector3(0, -50, Camera.main.transform.position.z);
+		GameManager.instance.gameOver(false, false);
+		Engine.RunFor(0.3f);
+		FB.scores["me"] = 0;
+		Click("askForPermissionsScore_yes");
+		Assert.Equal(100, FB.scores["me"]);
+		FB.scores["me"] = 0;
+		Engine.RunFor(0.3f);
+		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf && !L.askForPermissionsScore.activeSelf);
+		Assert.Equal(0, FB.scores["me"]);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void DontBragReturnsWithoutPosting()
 	{
 		Game(true, 150, 180, 300);

@@ -34,10 +34,11 @@ public class FacebookButton : MonoBehaviour {
 				list.facebook_Action_AfterBrag();
 				break;
 			case enumButtonFacebook.facebookPermissionsScoreYes:
-				// Stored as connect stores it, so TryPostHighScore now posts.
+				// Stored as connect stores it, so TryPostHighScore now posts; with no brag to follow, back to game over as No does.
 				DrarevioFaceBook.instance.askPermission("publish_actions", () => {
 					PlayerPrefs.SetInt("FACEBOOK_permission_publish_actions", 1);
 					list.TryPostHighScore(list.bragAfter);
+					if(!list.bragAfter) list.showScreenFacebook(FacebookScreen.ingame_gameOver);
 				});
 				break;
 			case enumButtonFacebook.facebookPermissionsScoreNo:
