@@ -124,4 +124,27 @@ public class BonusTests
 		Assert.True(far.gameObject.activeSelf && !far.explodedSuperMan);
 		Assert.Empty(Engine.exceptions);
 	}
+
+	[Fact]
+	public void ABubbleThePoolHandsOutAgainCarriesNoMagnet()
+	{
+		GameManager gm = PlayTests.Play();
+		PlayerControl pc = gm.players[0];
+		Engine.RunFor(1f);
+		Touch(pc, BonusLine(gm, "Magnet").bonusGO.transform.position);
+		gm.destroyAPlayer(pc.gameObject, true, false);
+		Engine.RunFor(1.5f);
+		// The pool hands that bubble out first in the next game.
+		var pool = ELLEDEX.Utils.Spawner.queue["Clone"];
+		while (pool.Peek() != pc.gameObject) pool.Enqueue(pool.Dequeue());
+		GameObject.Find("UIRootGameOver/finalGameOver/Retry").SendMessage("OnClick");
+		Engine.Frames(2);
+		Assert.Same(pc, GameManager.instance.players[0]);
+		GameManager.instance.percentRandomCoins = 1;
+		Coin coin = NewLine(GameManager.instance).coins[0];
+		coin.transform.position = pc.transform.position + new Vector3(GameManager.instance.magnetRange / 2, 0, 0);
+		Engine.Frame();
+		Assert.Empty(PatternGenerator.instance.coins);
+		Assert.Empty(Engine.exceptions);
+	}
 }

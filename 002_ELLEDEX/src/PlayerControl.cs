@@ -17,7 +17,7 @@ public class PlayerControl : MonoBehaviour
 	/// <summary>The material of the line it rests on; Air when it rests on none.</summary>
 	GlobalEnums.Mat mat = GlobalEnums.Mat.Air;
 	/// <summary>Until then (Timer's time) a magnet draws the coins in range.</summary>
-	float magnetEnd;
+	public float magnetEnd;
 
 	public void setActivated(bool activated)
 	{

@@ -154,6 +154,7 @@ public class RandomLevel : MonoBehaviour
 	{
 		PlayerControl pc = clone.GetComponent<PlayerControl>();
 		pc.bomb = false;
+		pc.magnetEnd = 0;
 		pc.goSuperMan(false);
 		pc.pausePhysic(false, true);
 		// A bubble lost during a superman dive kept its collider off.
