@@ -16,6 +16,13 @@ public static partial class Scenes
 		GameObject camera = New("Main Camera", null, typeof(Camera), typeof(CameraGoDown));
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 0, -10);
+		// The screen shows x from -3 to 3: a wall on each side goes down with the camera, and the lines span between.
+		foreach (float side in new[] { -1f, 1f })
+		{
+			GameObject wall = New("Wall", camera, typeof(BoxCollider2D));
+			wall.transform.localPosition = new Vector3(side * 3.5f, 0, 10);
+			wall.GetComponent<BoxCollider2D>().size = new Vector2(1, 30);
+		}
 		New("CameraGoDownForKillPattern", null, typeof(CameraGoDownForKillPattern));
 		New("ManagerInputs", null, typeof(ManagerInputs));
 
@@ -33,7 +40,7 @@ public static partial class Scenes
 		rl.smallPrefab = Prefab("SmallPlateforme", typeof(SmallPlateforme));
 		// Pieces are unit squares; RandomLevel spans a list's box over its pieces.
 		rl.listPrefab.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
-		rl.nbSmallPlateformes = 8;
+		rl.nbSmallPlateformes = 6;
 		rl.holeSize = 2;
 
 		PatternGenerator pg = level.AddComponent<PatternGenerator>();

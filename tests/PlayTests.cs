@@ -8,10 +8,11 @@ using Xunit;
 /// <summary>The bubble in play: it falls, rests on the lines, is steered, and is lost off the top or on an enemy.</summary>
 public class PlayTests
 {
-	/// <summary>The game scene after its first frame, with no enemy, coin or bonus on its lines.</summary>
-	internal static GameManager Play()
+	/// <summary>The game scene after its first frame, with no enemy, coin or bonus on its lines; seed picks the level.</summary>
+	internal static GameManager Play(int seed = 1)
 	{
 		Launch.Fresh();
+		UnityEngine.Random.seed = seed;
 		Engine.LoadScene(Scenes.Game);
 		GameManager gm = GameManager.instance;
 		gm.percentRandomEnnemiesBegin = gm.percentRandomEnnemiesEnd = gm.percentRandomCoins = 0;
@@ -82,6 +83,7 @@ public class PlayTests
 		float toHole = 0, glace = 0, gluante = 0;
 		foreach (Mat mat in new[] { Mat.Glace, Mat.Gluante })
 		{
+			Finger(0);
 			toHole = Land(pc, mat);
 			Finger(toHole);
 			float top = 0;
@@ -148,5 +150,57 @@ public class PlayTests
 		Engine.RunFor(3f);
 		Assert.Equal(y, camera.position.y);
 		Assert.Equal(distance, HudManager.instance.labelDistance.text);
+	}
+
+	[Fact]
+	public void APaidContinueAfterTheTopBringsTheBubbleBackThroughTheLines()
+	{
+		GameManager gm = Play();
+		gm.addMoney(gm.coinsForContinue);
+		PlayerControl pc = gm.players[0];
+		for (int i = 0; i < 600 && !UIRootGameOverManager.Instance.continueOffer.activeInHierarchy; i++) Engine.Frame();
+		GameObject.Find("UIRootGameOver/continueOffer/paidContinue").SendMessage("OnClick");
+		Transform camera = Camera.main.transform;
+		Engine.RunFor(1.5f);
+		Assert.InRange(pc.transform.position.y - camera.position.y, -0.5f, 0.5f);
+		Engine.RunFor(1.5f);
+		Assert.Equal(new[] { pc }, gm.players);
+		Assert.False(pc.rigidbody2D.isKinematic || gm.gameIsOver);
+		Assert.True(pc.transform.position.y < camera.position.y + Camera.main.orthographicSize);
+	}
+
+	/// <summary>
+	/// The walls at the screen's sides keep a bubble pushed to one side on the lines: it rests against the wall,
+	/// falls through a hole at that end, and is carried off the top when there is none.
+	/// </summary>
+	[Theory]
+	[InlineData(1, 3)]
+	[InlineData(-1, 1)]
+	public void AFingerHeldToOneSideKeepsTheBubbleBetweenTheWallsOnAndThroughTheLines(float side, int seed)
+	{
+		GameManager gm = Play(seed);
+		PlayerControl pc = gm.players[0];
+		float wall = Camera.main.orthographicSize * Screen.width / Screen.height - 0.5f;
+		Finger(side);
+		float time = 0;
+		void Run(float seconds, Func<bool> until)
+		{
+			for (float end = time + seconds; time < end && gm.players.Count > 0 && !until(); time += Time.deltaTime)
+			{
+				Engine.Frame();
+				Assert.InRange(pc.transform.position.x * side, -wall, wall + 0.001f);
+			}
+		}
+		Run(1.5f, () => false);
+		Assert.Equal(wall * side, pc.transform.position.x);
+		Assert.Contains(RandomLevel.instance.plateforms.transform.Cast<Transform>(), l => Math.Abs(l.position.y + 1 - pc.transform.position.y) < 0.01f);
+
+		Plateform open = RandomLevel.instance.plateforms.GetComponentsInChildren<Plateform>()
+			.First(l => l.plateformes.All(list => list.smallPlateformes.All(p => p.transform.position.x * side < wall)));
+		pc.transform.position = new Vector3(0, open.transform.position.y + 1.5f, 0);
+		Run(3f, () => pc.transform.position.y < open.transform.position.y - 1);
+		Assert.True(pc.transform.position.y < open.transform.position.y - 1);
+		Run(10 - time, () => false);
+		Assert.True(gm.gameIsOver);
 	}
 }

@@ -69,7 +69,7 @@ public class PlayerControl : MonoBehaviour
 
 	void OnCollisionExit2D(Collision2D coll)
 	{
-		mat = GlobalEnums.Mat.Air;
+		if(coll.gameObject.GetComponent<ListSmallPlateformes>() != null) mat = GlobalEnums.Mat.Air;
 	}
 
 	void OnTriggerEnter2D(Collider2D other)
@@ -153,15 +153,20 @@ public class PlayerControl : MonoBehaviour
 		rigidbody2D.gravityScale = superMan ? 0f : 1f;
 	}
 
-	/// <summary>Brings the bubble back to the middle of the screen at speedRespawn over duration seconds.</summary>
+	/// <summary>
+	/// Brings the bubble back to the middle of the screen at speedRespawn over duration seconds, through the
+	/// lines on its way; then it falls again.
+	/// </summary>
 	public IEnumerator doRespawn(float duration)
 	{
 		float start = Timer.getTime();
+		rigidbody2D.isKinematic = true;
 		while(Timer.getTime() - start < duration) {
 			Vector3 target = new Vector3(0, CameraGoDown.instance.transform.position.y, transform.position.z);
 			transform.position = Vector3.MoveTowards(transform.position, target, GameManager.instance.speedRespawn * Time.deltaTime);
 			rigidbody2D.velocity = Vector2.zero;
 			yield return null;
 		}
+		rigidbody2D.isKinematic = false;
 	}
 }
