@@ -126,12 +126,15 @@ public class FacebookTests
 		b.SendMessage("OnClick");
 	}
 
-	/// <summary>Game over at 200, a new best over the player's 100.</summary>
-	static void NewBest()
+	/// <summary>Game over at that distance.</summary>
+	static void GameOverAt(int distance)
 	{
-		Camera.main.transform.position = new Vector3(0, -200, Camera.main.transform.position.z);
+		Camera.main.transform.position = new Vector3(0, -distance, Camera.main.transform.position.z);
 		GameManager.instance.gameOver(false, false);
 	}
+
+	/// <summary>Game over at 200, a new best over the player's 100.</summary>
+	static void NewBest() { GameOverAt(200); }
 
 	static bool GameOverPanel { get { return L.ingame_InviteButton.activeInHierarchy && L.ingame_DefyButton.activeInHierarchy; } }
 
@@ -211,8 +214,7 @@ public class FacebookTests
 		Game(false, 150, 180, 300);
 		FB.allowed.Add("publish_actions");
 		Connect();
-		Camera.main.transform.position = new Vector3(0, -50, Camera.main.transform.position.z);
-		GameManager.instance.gameOver(false, false);
+		GameOverAt(50);
 		Engine.RunFor(0.3f);
 		FB.scores["me"] = 0;
 		Click("askForPermissionsScore_yes");
