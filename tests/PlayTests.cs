@@ -203,4 +203,52 @@ public class PlayTests
 		Run(10 - time, () => false);
 		Assert.True(gm.gameIsOver);
 	}
+
+	/// <summary>
+	/// A dive from the HUD button with a finger held to one side stops at the screen's side, and the other way
+	/// moves it back at once; after the dive the bubble rests on a line, falls through its hole and is carried off the top.
+	/// </summary>
+	[Fact]
+	public void ADiveSteeredToOneSideStaysOnTheScreenAndEndsOnTheLines()
+	{
+		GameManager gm = Play();
+		PlayerControl pc = gm.players[0];
+		float wall = Camera.main.orthographicSize * Screen.width / Screen.height - 0.5f;
+		void Run(int frames, Func<bool> until)
+		{
+			for (int i = 0; i < frames && !until(); i++)
+			{
+				Engine.Frame();
+				Assert.InRange(pc.transform.position.x, -wall, wall);
+			}
+		}
+		gm.addMoney(gm.coinsForSuperMan);
+		GameObject button = GameObject.Find("UIRootHUDDisplay/continueSuperMan");
+		Vector3 p = button.GetComponent<HUDButton>().uicam.WorldToScreenPoint(button.transform.position);
+		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y) } };
+		Engine.Frame();
+		Assert.True(gm.superMan);
+		Finger(0);
+		Engine.Frame();
+		Finger(1);
+		Run(60, () => false);
+		Assert.Equal(wall, pc.transform.position.x);
+		Finger(-1);
+		Engine.RunFor(0.05f);
+		Assert.True(pc.transform.position.x < wall);
+		Finger(1);
+		Run(600, () => !gm.superMan);
+		Assert.Equal(wall, pc.transform.position.x);
+
+		Func<bool> resting = () => RandomLevel.instance.plateforms.transform.Cast<Transform>().Any(l => Math.Abs(l.position.y + 1 - pc.transform.position.y) < 0.01f);
+		Run(120, resting);
+		Assert.True(resting());
+		float y = pc.transform.position.y;
+		Finger(-1);
+		Run(120, () => pc.transform.position.y < y - 2);
+		Assert.True(pc.transform.position.y < y - 2);
+		Run(900, () => gm.gameIsOver);
+		Assert.True(gm.gameIsOver);
+		Assert.Empty(Engine.exceptions);
+	}
 }

@@ -50,11 +50,19 @@ public class PlayerControl : MonoBehaviour
 		}
 	}
 
-	/// <summary>A bubble the camera leaves behind, above the top of the screen, is lost.</summary>
+	/// <summary>
+	/// A diving bubble, whose collider is off, stops at the screen's sides as the walls would stop it.
+	/// A bubble the camera leaves behind, above the top of the screen, is lost.
+	/// </summary>
 	void Update()
 	{
 		if(!activated || GameManager.instance.PAUSED) return;
 		CameraGoDown cam = CameraGoDown.instance;
+		float side = cam.camera.orthographicSize * cam.camera.aspect - ((CircleCollider2D)collider2D).radius;
+		if(GameManager.instance.superMan && Mathf.Abs(transform.position.x - cam.transform.position.x) > side) {
+			transform.position = new Vector3(cam.transform.position.x + Mathf.Sign(transform.position.x - cam.transform.position.x) * side, transform.position.y, transform.position.z);
+			rigidbody2D.velocity = new Vector2(0, rigidbody2D.velocity.y);
+		}
 		if(transform.position.y > cam.transform.position.y + cam.camera.orthographicSize) {
 			GameManager.instance.destroyAPlayer(gameObject, true, false);
 		}
