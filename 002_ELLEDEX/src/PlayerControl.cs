@@ -58,10 +58,13 @@ public class PlayerControl : MonoBehaviour
 	{
 		if(!activated || GameManager.instance.PAUSED) return;
 		CameraGoDown cam = CameraGoDown.instance;
-		float side = cam.camera.orthographicSize * cam.camera.aspect - ((CircleCollider2D)collider2D).radius;
-		if(GameManager.instance.superMan && Mathf.Abs(transform.position.x - cam.transform.position.x) > side) {
-			transform.position = new Vector3(cam.transform.position.x + Mathf.Sign(transform.position.x - cam.transform.position.x) * side, transform.position.y, transform.position.z);
-			rigidbody2D.velocity = new Vector2(0, rigidbody2D.velocity.y);
+		if(GameManager.instance.superMan) {
+			float side = cam.camera.orthographicSize * cam.camera.aspect - ((CircleCollider2D)collider2D).radius;
+			float x = Mathf.Clamp(transform.position.x, cam.transform.position.x - side, cam.transform.position.x + side);
+			if(x != transform.position.x) {
+				transform.position = new Vector3(x, transform.position.y, transform.position.z);
+				rigidbody2D.velocity = new Vector2(0, rigidbody2D.velocity.y);
+			}
 		}
 		if(transform.position.y > cam.transform.position.y + cam.camera.orthographicSize) {
 			GameManager.instance.destroyAPlayer(gameObject, true, false);
