@@ -99,21 +99,28 @@ public class GameButtonTests
 		Assert.Empty(Engine.exceptions);
 	}
 
+	/// <summary>A finger pressed on the HUD's superman button for a frame, then lifted for one.</summary>
+	internal static void PressSuperMan()
+	{
+		GameObject button = GameObject.Find("UIRootHUDDisplay/continueSuperMan");
+		Vector3 p = button.GetComponent<HUDButton>().uicam.WorldToScreenPoint(button.transform.position);
+		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y) } };
+		Engine.Frame();
+		Input.touches = new Touch[0];
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void TheSuperManButtonDivesOnlyWithItsPriceAndTheLabelShowsTheCoinsJustAdded()
 	{
 		Launch.Game();
 		GameManager gm = GameManager.instance;
-		GameObject button = GameObject.Find("UIRootHUDDisplay/continueSuperMan");
-		Vector3 p = button.GetComponent<HUDButton>().uicam.WorldToScreenPoint(button.transform.position);
-		void Press() { Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y) } }; Engine.Frame(); Input.touches = new Touch[0]; Engine.Frame(); }
-
 		gm.addMoney(gm.coinsForSuperMan - gm.money - 1);
-		Press();
+		PressSuperMan();
 		Assert.False(gm.superMan);
 		gm.addMoney(2);
 		Assert.Equal("2", HudManager.instance.labelMoney.text);
-		Press();
+		PressSuperMan();
 		Assert.True(gm.superMan);
 		Assert.Equal(1, gm.money);
 		Assert.Empty(Engine.exceptions);

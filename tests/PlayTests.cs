@@ -223,13 +223,8 @@ public class PlayTests
 			}
 		}
 		gm.addMoney(gm.coinsForSuperMan);
-		GameObject button = GameObject.Find("UIRootHUDDisplay/continueSuperMan");
-		Vector3 p = button.GetComponent<HUDButton>().uicam.WorldToScreenPoint(button.transform.position);
-		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y) } };
-		Engine.Frame();
+		GameButtonTests.PressSuperMan();
 		Assert.True(gm.superMan);
-		Finger(0);
-		Engine.Frame();
 		Finger(1);
 		Run(60, () => false);
 		Assert.Equal(wall, pc.transform.position.x);
