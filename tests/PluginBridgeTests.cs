@@ -99,6 +99,30 @@ public class PluginBridgeTests
 		Assert.Equal(new[] { "about", "moreGames", "otherGames", "news", "ask4Rate" }, up.Zalrivia.shown);
 	}
 
+	/// <summary>Each call, made again and again as a long session makes it, frees the phone's local references it takes.</summary>
+	[Fact]
+	public void RepeatedCallsKeepThePhonesLocalReferenceTableFromFilling()
+	{
+		Launch.Fresh();
+		var calls = new Action[]
+		{
+			() => Analytics.track("menus/launchgame"),
+			() => Font.makeTexture("Hi", 20, -1, 1),
+			() => Font.getLastTextureWidth(),
+			() => GameServices.isSignedIn(),
+			() => GameServices.Leaderboards.submitScore("board", 1L),
+			() => GameServices.Events.loadByIds(true, new[] { "a", "b" }),
+			() => GameServices.AppState.updateImmediate(0, new byte[] { 1 }),
+			() => GameServices.Snapshots.commitAndClose(1000L, "save", new byte[] { 1 }, new byte[] { 2 }),
+			() => Adskit.addInterstitialAd("inter"),
+			() => Core.getLocale(),
+		};
+		foreach (Action call in calls)
+			for (int n = 0; n < 600; n++)
+				call();
+		Assert.Equal(6000, up.Phone.calls.Count);
+	}
+
 	[Fact]
 	public void ASignatureTheJavaSideLacksFails()
 	{

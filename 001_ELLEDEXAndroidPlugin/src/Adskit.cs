@@ -49,6 +49,8 @@ namespace ELLEDEX.AndroidPlugin
 			args[1].i = (int)type;
 			args[2].i = (int)align;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 
@@ -67,6 +69,8 @@ namespace ELLEDEX.AndroidPlugin
 			args[2].i = x;
 			args[3].i = y;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		/// <summary>
@@ -81,6 +85,7 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].i = index;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void hideAds(int index)
@@ -91,6 +96,7 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].i = index;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void moveAds(int index, AdPos align)
@@ -102,6 +108,7 @@ namespace ELLEDEX.AndroidPlugin
 			args[0].i = index;
 			args[1].i = (int)align;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void requeryAds(int index)
@@ -112,6 +119,7 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].i = index;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		/// <summary>
@@ -126,6 +134,8 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(adUnitId);
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void preloadInterstitialAd(int index)
@@ -136,6 +146,7 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].i = index;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void showInterstitialAd(int index)
@@ -146,6 +157,7 @@ namespace ELLEDEX.AndroidPlugin
             jvalue[] args = new jvalue[1];
 			args[0].i = index;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 	}

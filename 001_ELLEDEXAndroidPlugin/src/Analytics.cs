@@ -17,7 +17,10 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "track", "(Ljava/lang/String;)Z");
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(page);
-			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static bool trackAndDispatch(string page)
@@ -27,7 +30,10 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "trackAndDispatch", "(Ljava/lang/String;)Z");
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(page);
-			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 	}

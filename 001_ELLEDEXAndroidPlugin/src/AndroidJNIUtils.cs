@@ -8,9 +8,15 @@ namespace ELLEDEX.AndroidPlugin
 		/// <summary>A Java String[] holding a Java string for each entry.</summary>
 		public static IntPtr NewStringArray(string[] array)
 		{
-			IntPtr result = AndroidJNI.NewObjectArray(array.Length, AndroidJNI.FindClass("java/lang/String"), IntPtr.Zero);
+			IntPtr cls = AndroidJNI.FindClass("java/lang/String");
+			IntPtr result = AndroidJNI.NewObjectArray(array.Length, cls, IntPtr.Zero);
+			AndroidJNI.DeleteLocalRef(cls);
 			for (int i = 0; i < array.Length; i++)
-				AndroidJNI.SetObjectArrayElement(result, i, AndroidJNI.NewStringUTF(array[i]));
+			{
+				IntPtr element = AndroidJNI.NewStringUTF(array[i]);
+				AndroidJNI.SetObjectArrayElement(result, i, element);
+				AndroidJNI.DeleteLocalRef(element);
+			}
 			return result;
 		}
 	}

@@ -47,7 +47,9 @@ namespace ELLEDEX.AndroidPlugin
 		    IntPtr cls = AndroidJNI.FindClass("up/Core");
 		    IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getGLExtensions", "()Ljava/lang/String;");
 		    jvalue[] args = new jvalue[0];
-		    return AndroidJNI.CallStaticStringMethod(cls, method, args);
+		    string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+		    AndroidJNI.DeleteLocalRef(cls);
+		    return result;
 		}
 
 		public static bool IsGoogleTV()
@@ -56,7 +58,9 @@ namespace ELLEDEX.AndroidPlugin
 		    IntPtr cls = AndroidJNI.FindClass("up/Core");
 		    IntPtr method = AndroidJNI.GetStaticMethodID(cls, "IsGoogleTV", "()Z");
 		    jvalue[] args = new jvalue[0];
-		    return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    AndroidJNI.DeleteLocalRef(cls);
+		    return result;
 		}
 
 		public static bool IsAmazon()
@@ -65,7 +69,9 @@ namespace ELLEDEX.AndroidPlugin
 		    IntPtr cls = AndroidJNI.FindClass("up/Core");
 		    IntPtr method = AndroidJNI.GetStaticMethodID(cls, "IsAmazon", "()Z");
 		    jvalue[] args = new jvalue[0];
-		    return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    AndroidJNI.DeleteLocalRef(cls);
+		    return result;
 		}
 
 		public static bool HasFacebookApp()
@@ -74,7 +80,9 @@ namespace ELLEDEX.AndroidPlugin
 		    IntPtr cls = AndroidJNI.FindClass("up/Core");
 		    IntPtr method = AndroidJNI.GetStaticMethodID(cls, "HasFacebookApp", "()Z");
 		    jvalue[] args = new jvalue[0];
-		    return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+		    AndroidJNI.DeleteLocalRef(cls);
+		    return result;
 		}
 
 		public static string getCountry()
@@ -83,7 +91,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getCountry", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string getLanguage()
@@ -92,7 +102,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLanguage", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 		
 		public static string getLocale()
@@ -101,7 +113,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLocale", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string getPackageName()
@@ -110,7 +124,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getPackageName", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string getLibVersion()
@@ -119,7 +135,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLibVersion", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static float getScreenDensity()
@@ -128,7 +146,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getScreenDensity", "()F");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticFloatMethod(cls, method, args);
+			float result = AndroidJNI.CallStaticFloatMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static bool getDebug()
@@ -137,7 +157,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getDebug", "()Z");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static bool getThrowError()
@@ -146,7 +168,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getThrowError", "()Z");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static float dpi(float value)
@@ -156,7 +180,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getDPI", "(F)F");
 			jvalue[] args = new jvalue[1];
 			args[0].f = value;
-			return AndroidJNI.CallStaticFloatMethod(cls, method, args);
+			float result = AndroidJNI.CallStaticFloatMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static void showGooglePlayGamePage()
@@ -166,6 +192,7 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "showGooglePlayGamePage", "()V");
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void showBrowser(string url)
@@ -176,6 +203,8 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(url);
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static void share(string msg, string subject, string title)
@@ -188,6 +217,10 @@ namespace ELLEDEX.AndroidPlugin
 			args[1].l = AndroidJNI.NewStringUTF(subject);
 			args[2].l = AndroidJNI.NewStringUTF(title);
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(args[1].l);
+			AndroidJNI.DeleteLocalRef(args[2].l);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 
 		public static int getLibBuildDate()
@@ -196,7 +229,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLibBuildDate", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static bool getVerbose()
@@ -205,7 +240,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getVerbose", "()Z");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			bool result = AndroidJNI.CallStaticBooleanMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static int getAndroidSDKVersion()
@@ -214,7 +251,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getAndroidSDKVersion", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string getAppVersionName()
@@ -223,7 +262,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getAppVersionName", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static int getAppVersionCode()
@@ -232,7 +273,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getAppVersionCode", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string getUniqueID()
@@ -241,7 +284,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getUniqueID", "()Ljava/lang/String;");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string kryp(string text)
@@ -251,7 +296,10 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "kryp", "(Ljava/lang/String;)Ljava/lang/String;");
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(text);
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static string dkryp(string text)
@@ -261,7 +309,10 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "dkryp", "(Ljava/lang/String;)Ljava/lang/String;");
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(text);
-			return AndroidJNI.CallStaticStringMethod(cls, method, args);
+			string result = AndroidJNI.CallStaticStringMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static int getMarketPlace()
@@ -270,7 +321,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Core");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getMarketPlace", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static void setMarketPlace(int value)
@@ -281,6 +334,7 @@ namespace ELLEDEX.AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].i = value;
 			AndroidJNI.CallStaticVoidMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
 		}
 	}
 }

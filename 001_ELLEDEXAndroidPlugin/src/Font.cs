@@ -21,7 +21,11 @@ namespace ELLEDEX.AndroidPlugin
 			args[2].i = color;
 			args[3].i = borders;
 			IntPtr raw = AndroidJNI.CallStaticObjectMethod(cls, method, args);
-			return AndroidJNI.FromByteArray(raw);
+			byte[] result = AndroidJNI.FromByteArray(raw);
+			AndroidJNI.DeleteLocalRef(raw);
+			AndroidJNI.DeleteLocalRef(args[0].l);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static int getLastTextureWidth()
@@ -30,7 +34,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Font");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLastTextureWidth", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 		public static int getLastTextureHeight()
@@ -39,7 +45,9 @@ namespace ELLEDEX.AndroidPlugin
 			IntPtr cls = AndroidJNI.FindClass("up/Font");
 			IntPtr method = AndroidJNI.GetStaticMethodID(cls, "getLastTextureHeight", "()I");
 			jvalue[] args = new jvalue[0];
-			return AndroidJNI.CallStaticIntMethod(cls, method, args);
+			int result = AndroidJNI.CallStaticIntMethod(cls, method, args);
+			AndroidJNI.DeleteLocalRef(cls);
+			return result;
 		}
 
 	}

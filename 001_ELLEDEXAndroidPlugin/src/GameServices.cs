@@ -23,7 +23,9 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "isSignedIn", "()Z");
             // A method with no parameters still gets an empty argument array.
             var agrs = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(cls, method, agrs);
+            var result = AndroidJNI.CallStaticBooleanMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
+            return result;
         }
 
         public static void signIn()
@@ -33,6 +35,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "signIn", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void signOut()
@@ -42,6 +45,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "signOut", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         #region Nested type: Leaderboards
@@ -64,6 +68,8 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[0].l = AndroidJNI.NewStringUTF(itemid);
                 agrs[1].j = score;
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void showAll()
@@ -73,6 +79,7 @@ namespace ELLEDEX.AndroidPlugin
                 var method = AndroidJNI.GetStaticMethodID(cls, "leaderboards_showAll", "()V");
                 var agrs = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void show(string leaderboardId)
@@ -83,6 +90,8 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].l = AndroidJNI.NewStringUTF(leaderboardId);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
         }
 
@@ -100,6 +109,8 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].l = AndroidJNI.NewStringUTF(itemid);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void increment(string itemid, int numSteps)
@@ -111,6 +122,8 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[0].l = AndroidJNI.NewStringUTF(itemid);
                 agrs[1].i = numSteps;
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void load()
@@ -120,6 +133,7 @@ namespace ELLEDEX.AndroidPlugin
                 var method = AndroidJNI.GetStaticMethodID(cls, "achievements_load", "()V");
                 var agrs = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void show()
@@ -129,6 +143,7 @@ namespace ELLEDEX.AndroidPlugin
                 var method = AndroidJNI.GetStaticMethodID(cls, "achievements_show", "()V");
                 var agrs = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             #region Nested type: Achievement
@@ -198,6 +213,9 @@ namespace ELLEDEX.AndroidPlugin
                 // the null handling in Snapshots and Requests.
                 agrs[2].l = AndroidJNI.ToByteArray(mergedData);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(agrs[2].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void load(int keyState)
@@ -208,6 +226,7 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].i = keyState;
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void updateImmediate(int keyState, byte[] data)
@@ -219,6 +238,8 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[0].i = keyState;
                 agrs[1].l = AndroidJNI.ToByteArray(data);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
         }
 
@@ -238,6 +259,9 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[0].l = AndroidJNI.NewStringUTF(questId);
                 agrs[1].l = AndroidJNI.NewStringUTF(milestoneId);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void show(int[] request)
@@ -248,6 +272,8 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].l = AndroidJNI.ToIntArray(request);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void load(int[] request)
@@ -258,6 +284,8 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].l = AndroidJNI.ToIntArray(request);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             #region Nested type: Milestone
@@ -386,6 +414,8 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[0].l = AndroidJNI.NewStringUTF(eventId);
                 agrs[1].i = incrementAmount;
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             /// <summary>
@@ -399,6 +429,7 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].z = forceReload;
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void loadByIds(bool forceReload, string[] eventIds)
@@ -412,6 +443,8 @@ namespace ELLEDEX.AndroidPlugin
                 // [Ljava/lang/String;.
                 agrs[1].l = AndroidJNIUtils.NewStringArray(eventIds);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             #region Nested type: Event
@@ -441,6 +474,8 @@ namespace ELLEDEX.AndroidPlugin
                 var agrs = new jvalue[1];
                 agrs[0].l = AndroidJNI.NewStringUTF(fileName);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[0].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             /// <summary>
@@ -460,6 +495,10 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[2].l = (bitmap != null) ? AndroidJNI.ToByteArray(bitmap) : default(System.IntPtr);
                 agrs[3].l = (data != null) ? AndroidJNI.ToByteArray(data) : default(System.IntPtr);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(agrs[2].l);
+                AndroidJNI.DeleteLocalRef(agrs[3].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
         }
 
@@ -517,6 +556,10 @@ namespace ELLEDEX.AndroidPlugin
                 agrs[3].l = (icon != null) ? AndroidJNI.ToByteArray(icon) : default(System.IntPtr);
                 agrs[4].l = AndroidJNI.NewStringUTF(description);
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(agrs[1].l);
+                AndroidJNI.DeleteLocalRef(agrs[3].l);
+                AndroidJNI.DeleteLocalRef(agrs[4].l);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             public static void showInbox()
@@ -526,6 +569,7 @@ namespace ELLEDEX.AndroidPlugin
                 var method = AndroidJNI.GetStaticMethodID(cls, "requests_showInbox", "()V");
                 var agrs = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+                AndroidJNI.DeleteLocalRef(cls);
             }
 
             #region Nested type: GameRequest

@@ -26,6 +26,9 @@ namespace ELLEDEX.AndroidPlugin
             agrs[0].l = AndroidJNI.NewStringUTF(productId);
             agrs[1].l = AndroidJNI.NewStringUTF(price);
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(agrs[0].l);
+            AndroidJNI.DeleteLocalRef(agrs[1].l);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void requestBillingSupported()
@@ -36,6 +39,7 @@ namespace ELLEDEX.AndroidPlugin
                 AndroidJNI.GetStaticMethodID(cls, "requestBillingSupported", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         /// <summary>
@@ -50,6 +54,8 @@ namespace ELLEDEX.AndroidPlugin
             var agrs = new jvalue[1];
             agrs[0].l = AndroidJNI.NewStringUTF(itemid);
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(agrs[0].l);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void requestRestoreTransactions()
@@ -60,6 +66,7 @@ namespace ELLEDEX.AndroidPlugin
                 AndroidJNI.GetStaticMethodID(cls, "requestRestoreTransactions", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         #region Nested type: Testing

@@ -25,6 +25,9 @@ namespace ELLEDEX.AndroidPlugin
             agrs[0].l = AndroidJNI.NewStringUTF(title);
             agrs[1].l = AndroidJNI.NewStringUTF(html);
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(agrs[0].l);
+            AndroidJNI.DeleteLocalRef(agrs[1].l);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void showMoreGames()
@@ -34,6 +37,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "showMoreGames", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void showOtherGames()
@@ -43,6 +47,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "showOtherGames", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void showNews()
@@ -52,6 +57,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "showNews", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void sendAppOfTheDay()
@@ -61,6 +67,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "sendAppOfTheDay", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         /// <summary>
@@ -74,6 +81,8 @@ namespace ELLEDEX.AndroidPlugin
             var agrs = new jvalue[1];
             agrs[0].l = AndroidJNI.NewStringUTF(idstr);
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(agrs[0].l);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         /// <summary>
@@ -87,6 +96,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "showAsk4Rate", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
 
         public static void startAsk4Rate()
@@ -96,6 +106,7 @@ namespace ELLEDEX.AndroidPlugin
             var method = AndroidJNI.GetStaticMethodID(cls, "startAsk4Rate", "()V");
             var agrs = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(cls, method, agrs);
+            AndroidJNI.DeleteLocalRef(cls);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the phone: Unity's JNI calls, answered by stand-ins of the plugin's Java classes.
 // FindClass("up/X") gives the static class up.X (stubs/Phone); Java objects are handles into a table.
+// As on the phone, at most 512 local references live at once; one more aborts the app.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,7 @@ namespace UnityEngine
 	{
 		// Handle n is refs[n]; handle 0 is Java null.
 		static readonly List<object> refs = new List<object> { null };
+		static int locals;
 
 		static IntPtr Ref(object o)
 		{
@@ -29,6 +31,22 @@ namespace UnityEngine
 		}
 		static object Obj(IntPtr h) { return refs[(int)h]; }
 
+		static IntPtr Local(object o)
+		{
+			if (o != null && ++locals > 512) throw new Exception("JNI ERROR (app bug): local reference table overflow (max=512)");
+			return Ref(o);
+		}
+
+		public static void DeleteLocalRef(IntPtr obj)
+		{
+			if (obj == IntPtr.Zero) return;
+			refs[(int)obj] = null;
+			locals--;
+		}
+
+		/// <summary>A fresh start of the app: no local reference is held.</summary>
+		internal static void Reset() { locals = 0; }
+
 		public static int AttachCurrentThread() { return 0; }
 		public static void ExceptionClear() { }
 
@@ -36,7 +54,7 @@ namespace UnityEngine
 		{
 			Type t = name == "java/lang/String" ? typeof(string) : typeof(AndroidJNI).Assembly.GetType(name.Replace('/', '.'));
 			if (t == null) throw new Exception("java.lang.NoClassDefFoundError: " + name);
-			return Ref(t);
+			return Local(t);
 		}
 
 		/// <summary>The static method of that Java name whose parameter and return types are those of the signature.</summary>
@@ -63,11 +81,11 @@ namespace UnityEngine
 			return cls == "java/lang/String" ? typeof(string) : typeof(object);
 		}
 
-		public static IntPtr NewStringUTF(string s) { return Ref(s); }
-		public static IntPtr ToByteArray(byte[] a) { return Ref(a.Clone()); }
-		public static IntPtr ToIntArray(int[] a) { return Ref(a.Clone()); }
+		public static IntPtr NewStringUTF(string s) { return Local(s); }
+		public static IntPtr ToByteArray(byte[] a) { return Local(a.Clone()); }
+		public static IntPtr ToIntArray(int[] a) { return Local(a.Clone()); }
 		public static byte[] FromByteArray(IntPtr a) { return (byte[])((byte[])Obj(a)).Clone(); }
-		public static IntPtr NewObjectArray(int size, IntPtr clazz, IntPtr obj) { return Ref(Array.CreateInstance((Type)Obj(clazz), size)); }
+		public static IntPtr NewObjectArray(int size, IntPtr clazz, IntPtr obj) { return Local(Array.CreateInstance((Type)Obj(clazz), size)); }
 		public static void SetObjectArrayElement(IntPtr array, int index, IntPtr obj) { ((Array)Obj(array)).SetValue(Obj(obj), index); }
 
 		/// <summary>Decodes each slot by the method's (= the signature's) parameter types, records the call and runs it.</summary>
@@ -91,6 +109,6 @@ namespace UnityEngine
 		public static int CallStaticIntMethod(IntPtr c, IntPtr m, jvalue[] args) { return (int)Call(m, args); }
 		public static float CallStaticFloatMethod(IntPtr c, IntPtr m, jvalue[] args) { return (float)Call(m, args); }
 		public static string CallStaticStringMethod(IntPtr c, IntPtr m, jvalue[] args) { return (string)Call(m, args); }
-		public static IntPtr CallStaticObjectMethod(IntPtr c, IntPtr m, jvalue[] args) { return Ref(Call(m, args)); }
+		public static IntPtr CallStaticObjectMethod(IntPtr c, IntPtr m, jvalue[] args) { return Local(Call(m, args)); }
 	}
 }

@@ -72,6 +72,7 @@ namespace UnityEngine
 			Application.openedUrls.Clear();
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			up.Phone.Reset();
+			AndroidJNI.Reset();
 			FB.Reset();
 		}
 
