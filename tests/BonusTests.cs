@@ -78,6 +78,7 @@ public class BonusTests
 		Assert.Equal(2, gm.players.Count);
 
 		line = BonusLine(gm, "Bomb");
+		gm.percentRandomBomb = 0;
 		Assert.Null(line.bonusGO.GetComponentInChildren<Coin>());
 		Touch(pc, line.bonusGO.transform.position + new Vector3(0, 2, 0));
 		Touch(pc, line.bonusGO.transform.position);
@@ -85,6 +86,11 @@ public class BonusTests
 		Engine.RunFor(gm.bombDuration + 0.1f);
 		Assert.False(pc.bomb || CameraGoDown.instance.STOP);
 		Assert.Equal(10, RandomLevel.instance.plateforms.transform.childCount);
+		// The rebuilt level, with no bomb of its own, opens with an introduction of its own length.
+		Engine.RunFor(gm.introductionDuration - 0.5f);
+		Assert.True(gm.introduction);
+		Engine.RunFor(0.5f);
+		Assert.False(gm.introduction);
 		Assert.Empty(Engine.exceptions);
 	}
 

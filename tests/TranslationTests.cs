@@ -33,17 +33,19 @@ public class TranslationTests
 	}
 
 	[Fact]
-	public void MissingKeysFallBackAndTheParserJoinsLinesAndKeepsFirstDuplicate()
+	public void MissingKeysFallBackAndTheParserJoinsLinesKeepsFirstDuplicateAndReadsTheLastEntry()
 	{
 		Fresh(SystemLanguage.French);
 		Resources.folder = TempResources(
 			"Languages/string-en.txt", "msgid \"t_only_en\"\nmsgstr \"English only\"\n\n",
 			"Languages/string-fr.txt", "msgid \"t_multi\"\nmsgstr \"une ligne\n et la suite\"\n\n" +
-			"msgid \"t_dup\"\nmsgstr \"premier\"\n\nmsgid \"t_dup\"\nmsgstr \"second\"\n\n");
+			"msgid \"t_dup\"\nmsgstr \"premier\"\n\nmsgid \"t_dup\"\nmsgstr \"second\"\n\n" +
+			"msgid \"t_last\"\nmsgstr \"dernier\"\n");
 		Assert.Equal("English only", TextManager.GetText("t_only_en"));
 		Assert.Equal("no such key", TextManager.GetText("no such key"));
 		Assert.Equal("une ligne et la suite", TextManager.GetText("t_multi"));
 		Assert.Equal("premier", TextManager.GetText("t_dup"));
+		Assert.Equal("dernier", TextManager.GetText("t_last"));
 	}
 
 	/// <summary>The game scene under that language, ended with no coins: its final game over shows.</summary>
@@ -86,7 +88,7 @@ public class TranslationTests
 	{
 		Fresh(SystemLanguage.Italian);
 		Resources.folder = TempResources("Languages/XML/values-it/string-en.xml",
-			"<resources><string name=\"t_a\">Uno</string><string name=\"t_b\">Due</string></resources>");
+			"<resources><string name=\"t_a\">Uno</string><!-- menu --><string name=\"t_b\">Due</string></resources>");
 		string output = Path.GetFullPath("Assets/Resources/Languages/NEW");
 		Directory.CreateDirectory(output);
 		try

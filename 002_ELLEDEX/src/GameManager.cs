@@ -430,7 +430,7 @@ public class GameManager : MonoBehaviour {
    
   public void setIntroduction() {
     introduction = true;
-    timeIntroduction = Timer.getTime();
+    timeIntroduction = 0;
   }
   
   void ScreenShot()

@@ -42,20 +42,19 @@ public class XMLToMsgID : MonoBehaviour {
 		
 		string path = "Assets/Resources/Languages/NEW/string-"+lang+".txt";
 		
-		StreamWriter writer = File.CreateText(path);
-		
-		
-		foreach (XmlNode nl in root.ChildNodes)
+		using (StreamWriter writer = File.CreateText(path))
 		{
-			Debug.Log(nl.Attributes.GetNamedItem("name").Value);
-			Debug.Log(nl.ChildNodes[0].Value);
-			writer.WriteLine("msgid \""+nl.Attributes.GetNamedItem("name").Value+"\"");
-			writer.WriteLine("msgstr \""+nl.ChildNodes[0].Value+"\"");
-			// The blank line ends the entry; TextManager stores a pair only when it reaches a line
-			// after the msgstr.
-			writer.WriteLine(string.Empty);
-			
+			// Elements only: a comment between the strings has no name to write.
+			foreach (XmlNode nl in root.SelectNodes("*"))
+			{
+				Debug.Log(nl.Attributes.GetNamedItem("name").Value);
+				Debug.Log(nl.ChildNodes[0].Value);
+				writer.WriteLine("msgid \""+nl.Attributes.GetNamedItem("name").Value+"\"");
+				writer.WriteLine("msgstr \""+nl.ChildNodes[0].Value+"\"");
+				// The blank line ends the entry.
+				writer.WriteLine(string.Empty);
+				
+			}
 		}
-		writer.Close();
 	}
 }

@@ -301,6 +301,9 @@ namespace ELLEDEX.Managers
 					}
 				}
 			}
+			// The last entry is stored even when no line follows its msgstr.
+			if(!multiligne && stringID != null && stringMsgStr != null && textTable.Contains(stringID) == false)
+				textTable.Add(stringID,stringMsgStr);
 			sr.Close();
 		}
 

@@ -15,9 +15,11 @@ namespace ELLEDEX.Obj.Utils
 			}
 			if(KillMeIfAndroid)
 			{
+#if UNITY_ANDROID
 				// DestroyImmediate removes the object within Awake, so its components never reach
 				// Start.
 				DestroyImmediate(gameObject);
+#endif
 			}
 			if(KillMeIfWP8)
 			{
