@@ -15,8 +15,7 @@ public class CheckObjects : MonoBehaviour {
 				UILabel ui = go.GetComponent<UILabel>();
 				if(ui.overflowMethod != UILabel.Overflow.ShrinkContent)
 				{
-					// An object with no parent throws here, which ends the scan.
-					Debug.Log(go.name + "- parent=" + go.transform.parent.name);
+					Debug.Log(go.name + "- parent=" + (go.transform.parent != null ? go.transform.parent.name : ""));
 				}
 			}
 		}

@@ -163,10 +163,11 @@ public class DrarevioIntroScreen : MonoBehaviour
 				Debug.Log(File.GetLastWriteTime(Application.persistentDataPath + "/mmusiaprehomejsoncache").AddMinutes(15));
 				Debug.Log(DateTime.Now);
 				
-				loadJsonInApiObj(WorkAround.IO.File.ReadAllText(Application.persistentDataPath + "/mmusiaprehomejsoncache"));
-				
-				jsonReady();
-				yield break;
+				if(loadJsonInApiObj(WorkAround.IO.File.ReadAllText(Application.persistentDataPath + "/mmusiaprehomejsoncache")))
+				{
+					jsonReady();
+					yield break;
+				}
 			}
 		}
 		
@@ -194,11 +195,13 @@ public class DrarevioIntroScreen : MonoBehaviour
 			
 			Debug.Log(result);
 			
-			loadJsonInApiObj(result);
-			
-			if(File.Exists(Application.persistentDataPath + "/mmusiaprehomejsoncache"))
-				File.Delete(Application.persistentDataPath + "/mmusiaprehomejsoncache");
-			WorkAround.IO.File.WriteAllText(Application.persistentDataPath + "/mmusiaprehomejsoncache", result);
+			// Only a reply whose list is OK is kept for the next 15 minutes.
+			if(loadJsonInApiObj(result))
+			{
+				if(File.Exists(Application.persistentDataPath + "/mmusiaprehomejsoncache"))
+					File.Delete(Application.persistentDataPath + "/mmusiaprehomejsoncache");
+				WorkAround.IO.File.WriteAllText(Application.persistentDataPath + "/mmusiaprehomejsoncache", result);
+			}
 			
 			
 			
@@ -249,15 +252,17 @@ public class DrarevioIntroScreen : MonoBehaviour
 		
 	}
 	
-	public void loadJsonInApiObj(string str)
+	/// <summary>True when the text is the server's JSON with OK "1".</summary>
+	public bool loadJsonInApiObj(string str)
 	{
 		
 		Dictionary<string, object> dobjJson = Nix.Text.Json.DrarevioJson.Deserialize(str) as Dictionary<string, object>;
 
 		
 		// Items are added only when OK is "1", and are appended, so a second call adds to the
-		// existing list.
-		if(dobjJson["OK"].ToString() == "1")
+		// existing list. Text that is not such JSON adds nothing.
+		bool ok = dobjJson != null && dobjJson.ContainsKey("OK") && dobjJson["OK"].ToString() == "1";
+		if(ok)
 		{
 			Debug.Log("OK");
 			
@@ -283,7 +288,7 @@ public class DrarevioIntroScreen : MonoBehaviour
 			
 		}
 		
-		
+		return ok;
 	}
 	
 	

@@ -26,7 +26,8 @@ public class HUDButton : MonoBehaviour {
 	}
 	float pixelSizeAjustement;
 	
-	Vector3 expos1;
+	// NaN equals no position, so the first read works out the screen position, also at the origin.
+	Vector3 expos1 = new Vector3(float.NaN, float.NaN, float.NaN);
 	Vector3 expos2;
 	
 	/// <summary>
@@ -59,7 +60,7 @@ public class HUDButton : MonoBehaviour {
 	void Update(){
 		rayon = uis.localSize.x * transform.localScale.x / 2f / pixelSizeAjustement;
 		sizeX = uis.localSize.x * transform.localScale.x / 2f / pixelSizeAjustement*1.5f;
-		sizeY = uis.localSize.y * transform.localScale.x / 2f / pixelSizeAjustement*3f;
+		sizeY = uis.localSize.y * transform.localScale.y / 2f / pixelSizeAjustement*3f;
 		
 		
 		bool old =pressed;

@@ -78,7 +78,7 @@ public class IntroScreenImageCacheManager : MonoBehaviour
 			b = new byte[0];
 			
 		}
-		if(isUrlInCache(url))
+		else if(isUrlInCache(url))
 		{
 			
 			
@@ -113,10 +113,15 @@ public class IntroScreenImageCacheManager : MonoBehaviour
 			{
 				
 				// Whatever the server sent is re-encoded to PNG, so cache files always hold PNG
-				// data.
-				b = www.texture.EncodeToPNG();
+				// data. Each read of www.texture makes a new texture, freed once encoded.
+				Texture2D tex = www.texture;
+				b = tex.EncodeToPNG();
+				Destroy(tex);
 				
 				saveImageCache(url, b);
+				
+				if(targetNotify != null)
+					targetNotify.SendMessage(callbackFunction, SendMessageOptions.DontRequireReceiver);
 			
 			}
 			else
@@ -128,7 +133,7 @@ public class IntroScreenImageCacheManager : MonoBehaviour
 				b = new byte[0];
 			
 			}
-			
+			www.Dispose();
 			
 		}
 		

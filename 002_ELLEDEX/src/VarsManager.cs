@@ -329,8 +329,8 @@ public class VarsManager : MonoBehaviour
 		if(remove){
 			if(showingPub){
 				hidePub();
+				showingPub = true;
 			}
-			showingPub = true;
 		}else{
 			if(showingPub){
 				showPub();

@@ -60,6 +60,9 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone ? body : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(body) : ""; } }
 
+		/// <summary>Nothing is held once the answer has been read.</summary>
+		public void Dispose() { }
+
 		public Texture2D texture
 		{
 			get

@@ -62,6 +62,8 @@ namespace ELLEDEX
 		{
 			try
 			{
+				// A device that cannot tell its dpi reports 0: no size can be worked out.
+				if(Screen.dpi <= 0) return false;
 				float inchesWidth = Screen.width/Screen.dpi;
 				float inchesHeight = Screen.height/Screen.dpi;
 				// Diagonal in inches, e.g. 1080x1920 at 480 dpi gives 2.25 by 4 in, about 4.6 in,

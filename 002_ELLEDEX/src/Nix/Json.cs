@@ -6,11 +6,18 @@ namespace Nix.Text.Json
 {
 	public static class DrarevioJson
 	{
-		/// <summary>Parses JSON: objects come back as Dictionary&lt;string, object&gt;, arrays as List&lt;object&gt;.</summary>
+		/// <summary>Parses JSON: objects come back as Dictionary&lt;string, object&gt;, arrays as List&lt;object&gt;; text that is not JSON gives null.</summary>
 		public static object Deserialize(string json)
 		{
-			using (JsonDocument doc = JsonDocument.Parse(json))
-				return ToObject(doc.RootElement);
+			try
+			{
+				using (JsonDocument doc = JsonDocument.Parse(json))
+					return ToObject(doc.RootElement);
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
 		}
 
 		static object ToObject(JsonElement e)

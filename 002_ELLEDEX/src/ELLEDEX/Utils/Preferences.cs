@@ -81,8 +81,13 @@ public class Preferences : MonoBehaviour
 	
 	public void SetFramerate (int android, int ios, int editor)
 	{
-		// Only the android value is applied on every platform; ios and editor are ignored.
+#if UNITY_EDITOR
+		Application.targetFrameRate = editor;
+#elif UNITY_IPHONE
+		Application.targetFrameRate = ios;
+#else
 		Application.targetFrameRate = android;
+#endif
 	}
 	
 	

@@ -70,8 +70,9 @@ namespace ELLEDEX.Utils
 			set {
 				timeInPause = 0;
 				// Setting the time rebases timeStart so the reading equals value right now, and
-				// clears stored pause time.
+				// clears stored pause time; a pause under way counts from now on.
 				timeStart = dadtime - value;
+				if(paused_) timeStartPause = dadtime;
 			}
 		}
 		
