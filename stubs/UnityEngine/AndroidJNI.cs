@@ -98,7 +98,7 @@ namespace UnityEngine
 			{
 				Type t = ps[n].ParameterType;
 				jvalue v = args[n];
-				a[n] = t == typeof(bool) ? v.z : t == typeof(int) ? v.i : t == typeof(long) ? v.j : t == typeof(float) ? (object)v.f : Obj(v.l);
+				a[n] = t == typeof(bool) ? v.z : t == typeof(int) ? v.i : t == typeof(long) ? v.j : t == typeof(float) ? v.f : Obj(v.l);
 			}
 			up.Phone.calls.Add(new up.Phone.Call { cls = "up/" + m.DeclaringType.Name, method = m.Name, args = a });
 			return m.Invoke(null, BindingFlags.DoNotWrapExceptions, null, a, null);
