@@ -1063,15 +1063,15 @@ public class GameManager : MonoBehaviour {
     }
 
 
-    bool canGetsMoney = false;
+    bool purseWasFull = false;
     // The HUD add animation is skipped when the purse was already full before this call, since the
     // cap below would swallow the coins anyway.
     if(this.money >= coinsForContinue) {
-      canGetsMoney = true;
+      purseWasFull = true;
     }
     
     //L'anim n'est que pendant la partie
-    if(!canGetsMoney && !gameIsOver) {
+    if(!purseWasFull && !gameIsOver) {
       HudManager.instance.addMoney(money);
     }
     
