@@ -648,10 +648,10 @@ public class GameManager : MonoBehaviour {
     if(gotANewBestScore && FB.IsLoggedIn) {
       List<string> friendsBeatenToDefy = new List<string>();
 
-      foreach(Dictionary<string, object> entry2 in DrarevioFacebookListScores.instance.scoresFB) {
-        Dictionary<string, object> user = (Dictionary<string, object>)entry2["user"];
+      foreach(Dictionary<string, object> entry in DrarevioFacebookListScores.instance.scoresFB) {
+        Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
         string name = (string)user["name"];
-        int entryScoreValue = DrarevioFaceBook.getScoreFromEntry(entry2);
+        int entryScoreValue = DrarevioFaceBook.getScoreFromEntry(entry);
         // Only friends whose scores lie strictly between the old Facebook best and the new best
         // are listed as beaten.
         if(entryScoreValue < VarsManager.Instance.getHighScore()
