@@ -993,8 +993,8 @@ public class GameManager : MonoBehaviour {
         }
         if(plateform.coins.Count != 0) {
           foreach(Coin co in plateform.coins) {
-            float distanceMaxForMoveCrate = percent * 50;
-            if((co.transform.position.XY() - bombObject.transform.position.XY()).magnitude > distanceMaxForMoveCrate) {
+            float distanceMaxForMoveCoin = percent * 50;
+            if((co.transform.position.XY() - bombObject.transform.position.XY()).magnitude > distanceMaxForMoveCoin) {
               continue;
             }
             Vector2 diff = (co.transform.position.XY() - bombObject.transform.position.XY()).normalized;
