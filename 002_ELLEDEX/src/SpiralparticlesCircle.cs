@@ -66,14 +66,14 @@ public class SpiralparticlesCircle : MonoBehaviour {
 		ps = emitter.particles;
 	}
 	
-	float getRandomOffset (){
+	float getStartOffset (){
 		// Start angles step by a third of a turn: 0, 2π/3, 4π/3, then repeat.
 		return (numberOfParticles) * 2 * Mathf.PI / 3f;
 	}
 	
 	private void emitAParticle(float time){
 
-		offsetParticles[numberOfParticles] = getRandomOffset() ;
+		offsetParticles[numberOfParticles] = getStartOffset() ;
 		speedParticles[numberOfParticles] = getRandomSpeed(); 
 		radiusParticles[numberOfParticles] = getRandomRadius();
 		
