@@ -113,19 +113,19 @@ public class SpiralparticlesCircle : MonoBehaviour {
 			
 		ps[i].rotation = offsetParticles[i] * Mathf.PI * 30f; 
 
-		float factor = Timer.getTime()*speedParticles[i]*2 %1;
-		float factor2 = Timer.getTime()*speedParticles[i]*4 %1;
+		float colorPhase = Timer.getTime()*speedParticles[i]*2 %1;
+		float alphaPhase = Timer.getTime()*speedParticles[i]*4 %1;
 		
 		// Triangle wave: it rises 0 to 1 over the first half of the cycle and falls back over the
 		// second, e.g. 0.75 gives 0.5.
-		float intefactor = factor2 <0.5f? factor2*2f : 1f-(factor2 -0.5f)*2;
+		float alphaFactor = alphaPhase <0.5f? alphaPhase*2f : 1f-(alphaPhase -0.5f)*2;
 		
-		float interfactor = factor <0.5f? factor*2f : 1f-(factor -0.5f)*2;
+		float colorFactor = colorPhase <0.5f? colorPhase*2f : 1f-(colorPhase -0.5f)*2;
 		
 		// Alpha pulses twice as fast as the colour swings between c1 and c2.
-		c1.a = intefactor;
-		c2.a = intefactor;
-		ps[i].color = Color.Lerp(c1, c2, interfactor) ;
+		c1.a = alphaFactor;
+		c2.a = alphaFactor;
+		ps[i].color = Color.Lerp(c1, c2, colorFactor) ;
 		
 	}
 	
