@@ -1051,10 +1051,10 @@ public class GameManager : MonoBehaviour {
       
       // The -9999 sentinel empties the purse instead of subtracting, so both HUD gauges are
       // recomputed from zero here and the threshold flags below are left as they were.
-      float percentLeft1 = Mathf.Min(1, (float)(this.money) / (float)coinsForContinue);
+      float percentLeftContinue = Mathf.Min(1, (float)(this.money) / (float)coinsForContinue);
       float percentLeftSuperMan = Mathf.Min(1, (float)(this.money) / (float)coinsForSuperMan);
-      Debug.Log("this.money=" + this.money + " percent continue=" + percentLeft1 +"coins for continue=" + coinsForContinue);
-      HudManager.instance.putPercentContinue(percentLeftSuperMan, percentLeft1);
+      Debug.Log("this.money=" + this.money + " percent continue=" + percentLeftContinue +"coins for continue=" + coinsForContinue);
+      HudManager.instance.putPercentContinue(percentLeftSuperMan, percentLeftContinue);
       return;
     }
     
@@ -1111,9 +1111,9 @@ public class GameManager : MonoBehaviour {
       alreadyEnoughCoinsContinue = false;
     }
 
-    float percentLeft = Mathf.Min(1, (float)(this.money) / (float)coinsForContinue);
-    float percentLeft2 = Mathf.Min(1, (float)(this.money) / (float)coinsForSuperMan);
-    HudManager.instance.putPercentContinue(percentLeft2, percentLeft);
+    float percentContinue = Mathf.Min(1, (float)(this.money) / (float)coinsForContinue);
+    float percentSuperMan = Mathf.Min(1, (float)(this.money) / (float)coinsForSuperMan);
+    HudManager.instance.putPercentContinue(percentSuperMan, percentContinue);
   }
 
   private bool alreadyEnoughCoinsSuperman = false;
