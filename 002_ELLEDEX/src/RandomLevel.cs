@@ -63,9 +63,9 @@ public class RandomLevel : MonoBehaviour
 		p.playerForSuperManDestruction = null;
 		p.bonus = false;
 		p.bonusGO.SetActive(false);
-		float mat = Random.value;
-		if(mat < Mathf.Lerp(gm.pattern_percentGluanteStart, gm.pattern_percentGluanteEnd, percent)) p.mat = GlobalEnums.Mat.Gluante;
-		else if(mat < Mathf.Lerp(gm.pattern_percentNormalAndGluanteCumulatedStart, gm.pattern_percentNormalAndGluanteCumulatedEnd, percent)) p.mat = GlobalEnums.Mat.Normale;
+		float matRoll = Random.value;
+		if(matRoll < Mathf.Lerp(gm.pattern_percentGluanteStart, gm.pattern_percentGluanteEnd, percent)) p.mat = GlobalEnums.Mat.Gluante;
+		else if(matRoll < Mathf.Lerp(gm.pattern_percentNormalAndGluanteCumulatedStart, gm.pattern_percentNormalAndGluanteCumulatedEnd, percent)) p.mat = GlobalEnums.Mat.Normale;
 		else p.mat = GlobalEnums.Mat.Glace;
 
 		int hole = Random.Range(0, nbSmallPlateformes - holeSize + 1);
@@ -78,14 +78,14 @@ public class RandomLevel : MonoBehaviour
 			p.coins.Add(coin);
 		}
 		// At most one bonus a line, each kind by its chance.
-		float bonus = Random.value;
+		float bonusRoll = Random.value;
 		GlobalEnums.Obj[] kinds = { GlobalEnums.Obj.Timer, GlobalEnums.Obj.SpeedUp, GlobalEnums.Obj.Clone, GlobalEnums.Obj.Magnet };
 		float[] chances = { gm.percentRandomTimer, gm.percentRandomSpeedUp, gm.percentRandomClone, gm.percentRandomMagnet };
 		for(int i = 0; i < kinds.Length && !p.bonus; i++) {
-			bonus -= chances[i];
-			if(bonus < 0) addBonus(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>().Init(kinds[i], p);
+			bonusRoll -= chances[i];
+			if(bonusRoll < 0) addBonus(p, PatternGenerator.instance.coinPrefab).GetComponent<Coin>().Init(kinds[i], p);
 		}
-		if(!p.bonus && bonus < gm.percentRandomBomb) {
+		if(!p.bonus && bonusRoll < gm.percentRandomBomb) {
 			addBonus(p, PatternGenerator.instance.bombPrefab);
 		}
 		if(!safe && Random.value < Mathf.Lerp(gm.percentRandomEnnemiesBegin, gm.percentRandomEnnemiesEnd, percent)) {
