@@ -292,39 +292,39 @@ public class DrarevioFacebookListScores : MonoBehaviour
 
             // Each friend gets a row in both grids. scores and scores2 therefore stay the same
             // length and in the same order.
-            GameObject o = ELLEDEX.Utils.Spawner.Instantiate(menu_scorePrefab);
-            GameObject o2 = ELLEDEX.Utils.Spawner.Instantiate(ingame_scorePrefab);
+            GameObject menuObject = ELLEDEX.Utils.Spawner.Instantiate(menu_scorePrefab);
+            GameObject ingameObject = ELLEDEX.Utils.Spawner.Instantiate(ingame_scorePrefab);
 
-            o.transform.parent = menu_gridFacebook;
-            o.transform.localScale = new Vector3(1, 1, 1);
-            o.transform.localPosition = Vector3.zero;
+            menuObject.transform.parent = menu_gridFacebook;
+            menuObject.transform.localScale = new Vector3(1, 1, 1);
+            menuObject.transform.localPosition = Vector3.zero;
 
-            Score jsc = o.GetComponent<Score>();
-            jsc.userId = userId;
-            jsc.score.text = ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + score;
-            jsc.playerName.text = name;
+            Score menuRow = menuObject.GetComponent<Score>();
+            menuRow.userId = userId;
+            menuRow.score.text = ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + score;
+            menuRow.playerName.text = name;
 
-            o2.transform.parent = ingame_gridFacebook;
-            o2.transform.localScale = new Vector3(1, 1, 1);
-            o2.transform.localPosition = Vector3.zero;
+            ingameObject.transform.parent = ingame_gridFacebook;
+            ingameObject.transform.localScale = new Vector3(1, 1, 1);
+            ingameObject.transform.localPosition = Vector3.zero;
 
-            Score jsc2 = o2.GetComponent<Score>();
-            jsc2.userId = userId;
-            jsc2.score.text = ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + score;
-            jsc2.playerName.text = name;
+            Score ingameRow = ingameObject.GetComponent<Score>();
+            ingameRow.userId = userId;
+            ingameRow.score.text = ELLEDEX.Managers.TextManager.GetText("res_score") + " : " + score;
+            ingameRow.playerName.text = name;
             // Marks this as the game-over copy. Only those rows react to checkbox calls and
             // clicks.
-            jsc2.ingame = true;
+            ingameRow.ingame = true;
 
             // Photos not cached yet are filled in later by updatePhoto when they arrive.
             if (DrarevioFaceBook.getPhoto(userId) != null)
             {
-                jsc.photo.mainTexture = DrarevioFaceBook.getPhoto(userId);
-                jsc2.photo.mainTexture = DrarevioFaceBook.getPhoto(userId);
+                menuRow.photo.mainTexture = DrarevioFaceBook.getPhoto(userId);
+                ingameRow.photo.mainTexture = DrarevioFaceBook.getPhoto(userId);
             }
 
-            scores.Add(jsc);
-            scores2.Add(jsc2);
+            scores.Add(menuRow);
+            scores2.Add(ingameRow);
         }
 
 
