@@ -17,10 +17,10 @@ namespace ELLEDEX
 		/// minutes are not capped at 59.
 		/// </summary>
 		static public string FormatSeconds(float elapsed, bool withMilisec) {
-			int _h = (int)(elapsed*100);
-			int _m = _h / 6000;
-			int _s = (_h % 6000) / 100;
-			int _ms = _h % 100;
+			int _hundredths = (int)(elapsed*100);
+			int _m = _hundredths / 6000;
+			int _s = (_hundredths % 6000) / 100;
+			int _ms = _hundredths % 100;
 			
 			if(withMilisec)
 			{
