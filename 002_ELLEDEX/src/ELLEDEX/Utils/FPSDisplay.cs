@@ -67,7 +67,7 @@ public class FPSDisplay : MonoBehaviour
 		// Interval ended - update GUI text and start new interval
 		if (timeleft <= 0.0f) {
 			// Mean of per-frame rates, e.g. 30 frames at 60 fps each show 60.
-			float fps = accum / (float)frames;
+			float fps = accum / frames;
 			fpsLabel.text = fps.ToString ();
 			timeleft = updateInterval;
 			accum = 0.0f;
