@@ -7,8 +7,7 @@ public class CheckObjects : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject[] array = FindObjectsOfType<GameObject>();
-		foreach(GameObject go in array)
+		foreach(GameObject go in FindObjectsOfType<GameObject>())
 		{
 			if(go.GetComponent<UILabel>() != null)
 			{
