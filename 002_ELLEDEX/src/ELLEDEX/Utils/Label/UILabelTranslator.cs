@@ -47,8 +47,7 @@ namespace ELLEDEX.Utils.Label
 				// not translated.
 				if (translateMe)
 				{
-					string txt = thisLabel.text;
-					thisLabel.text = TextManager.GetText(txt);
+					thisLabel.text = TextManager.GetText(thisLabel.text);
 				}
 			}		
 		}
