@@ -118,7 +118,7 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-		/// <summary>The rotation whose forward (z) axis looks along dir, with y up.</summary>
+		/// <summary>The rotation that turns the z axis to the given forward, with y up.</summary>
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
