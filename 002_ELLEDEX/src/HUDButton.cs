@@ -27,19 +27,19 @@ public class HUDButton : MonoBehaviour {
 	float pixelSizeAjustement;
 	
 	// NaN equals no position, so the first read works out the screen position, also at the origin.
-	Vector3 exposWorld = new Vector3(float.NaN, float.NaN, float.NaN);
-	Vector3 exposScreen;
+	Vector3 cachedWorldPosition = new Vector3(float.NaN, float.NaN, float.NaN);
+	Vector3 cachedScreenPosition;
 	
 	/// <summary>
 	/// The screen position is recomputed only when the world position changes.
 	/// </summary>
 	Vector3 position{
 		get{
-			if(transform.position != exposWorld){
-				exposWorld = transform.position;
-				exposScreen = uicam.WorldToScreenPoint (transform.position);
+			if(transform.position != cachedWorldPosition){
+				cachedWorldPosition = transform.position;
+				cachedScreenPosition = uicam.WorldToScreenPoint (transform.position);
 			}
-			return exposScreen; 
+			return cachedScreenPosition; 
 		}
 	}	
 	
