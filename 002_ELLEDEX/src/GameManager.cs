@@ -321,7 +321,7 @@ public class GameManager : MonoBehaviour {
       GameObject gEnnemie = Spawner.Instantiate(PatternGenerator.instance.ennemiPrefab);
       gEnnemie.transform.parent = ennemies;
       gEnnemie.transform.localPosition = new Vector2((Random.value > 0.5f ? 1 : -1) * 6.5f * Random.value, ennemyEndY + (ennemyStartY - ennemyEndY) * Random.value);
-      gEnnemie.transform.localScale = gEnnemie.transform.localScale * (0.7f + Random.value * 0.59999996f);
+      gEnnemie.transform.localScale = gEnnemie.transform.localScale * (0.7f + Random.value * (1.3f - 0.7f));
     }
   }
 
