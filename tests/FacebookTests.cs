@@ -5,7 +5,7 @@ using Xunit;
 
 public class FacebookTests
 {
-	static DrarevioFacebookListScores L { get { return DrarevioFacebookListScores.instance; } }
+	static DrarevioFacebookListScores Lists { get { return DrarevioFacebookListScores.instance; } }
 
 	/// <summary>The game scene, with the player "me" (best 100) and friends f0, f1, f2 on the service.</summary>
 	static void Game(bool publish, params int[] friends)
@@ -16,7 +16,7 @@ public class FacebookTests
 		for (int i = 0; i < friends.Length; i++) { FB.names["f" + i] = "F" + i; FB.scores["f" + i] = friends[i]; }
 	}
 
-	static void Connect() { DrarevioFaceBook.instance.connect(L.facebook_Action_connected, () => { }); }
+	static void Connect() { DrarevioFaceBook.instance.connect(Lists.facebook_Action_connected, () => { }); }
 
 	static Score Row(Transform grid, string id) { return grid.GetComponentsInChildren<Score>(true).Single(s => s.userId == id); }
 
@@ -28,10 +28,10 @@ public class FacebookTests
 		Engine.RunFor(2.2f);
 
 		Assert.True(FB.IsLoggedIn);
-		Assert.Equal("Me", L.menu_playerName.text);
-		Assert.NotNull(L.ingame_playerPhoto.mainTexture);
+		Assert.Equal("Me", Lists.menu_playerName.text);
+		Assert.NotNull(Lists.ingame_playerPhoto.mainTexture);
 		Assert.Equal(100, VarsManager.Instance.getHighScore());
-		foreach (Transform grid in new[] { L.menu_gridFacebook, L.ingame_gridFacebook })
+		foreach (Transform grid in new[] { Lists.menu_gridFacebook, Lists.ingame_gridFacebook })
 		{
 			Assert.Equal(3, grid.GetComponentsInChildren<Score>(true).Length);
 			foreach (string id in new[] { "f0", "f1", "f2" })
@@ -52,15 +52,15 @@ public class FacebookTests
 		VarsManager.Instance.inMenu = true;
 		GlobalManager.Instance.currentHomeRoot = enumHomeRoot.ListFacebook;
 		Connect();
-		Assert.True(L.noFriends);
-		Assert.True(L.popUpInviteFriends.activeSelf);
+		Assert.True(Lists.noFriends);
+		Assert.True(Lists.popUpInviteFriends.activeSelf);
 		Assert.True(ManagerMenus.Instance.facebookOn.activeSelf);
 
 		VarsManager.Instance.inMenu = false;
 		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
-		L.showScreenFacebook(FacebookScreen.ingame_defyList);
-		Assert.True(L.defyUINoFriends.activeSelf);
-		Assert.False(L.defyUIdefyButton.activeSelf);
+		Lists.showScreenFacebook(FacebookScreen.ingame_defyList);
+		Assert.True(Lists.defyUINoFriends.activeSelf);
+		Assert.False(Lists.defyUIdefyButton.activeSelf);
 	}
 
 	[Fact]
@@ -71,14 +71,14 @@ public class FacebookTests
 		Camera.main.transform.position = new Vector3(0, -200, Camera.main.transform.position.z);
 		GameManager.instance.gameOver(false, false);
 
-		Assert.Equal(new[] { "f1", "f2" }, L.friendsBeatenToDefy.OrderBy(s => s));
+		Assert.Equal(new[] { "f1", "f2" }, Lists.friendsBeatenToDefy.OrderBy(s => s));
 		Assert.Equal(200, FB.scores["me"]);
-		Assert.True(L.ingame_brag.activeSelf);
-		Assert.Equal("200", L.ingame_bragScore.text);
+		Assert.True(Lists.ingame_brag.activeSelf);
+		Assert.Equal("200", Lists.ingame_bragScore.text);
 
 		PlayerPrefs.SetInt("FACEBOOK_permission_publish_actions", 0);
-		L.TryPostHighScore(false);
-		Assert.True(L.askForPermissionsScore.activeSelf);
+		Lists.TryPostHighScore(false);
+		Assert.True(Lists.askForPermissionsScore.activeSelf);
 	}
 
 	[Fact]
@@ -87,17 +87,17 @@ public class FacebookTests
 		Game(false, 50, 150, 300);
 		Connect();
 		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
-		L.showScreenFacebook(FacebookScreen.ingame_defyList);
-		Assert.All(L.scores2, s => Assert.True(s.thickbg.enabled));
-		Assert.All(L.scores, s => Assert.False(s.thickbg.enabled));
+		Lists.showScreenFacebook(FacebookScreen.ingame_defyList);
+		Assert.All(Lists.scores2, s => Assert.True(s.thickbg.enabled));
+		Assert.All(Lists.scores, s => Assert.False(s.thickbg.enabled));
 
-		L.friendsBeatenToDefy.Add("f1");
-		L.checkFriendsToDefy();
-		Assert.Equal(new[] { false, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(L.ingame_gridFacebook, id).thick.enabled));
-		Row(L.ingame_gridFacebook, "f1").OnClick();
-		Row(L.ingame_gridFacebook, "f2").OnClick();
-		Assert.Equal(new[] { "f2" }, L.friendsBeatenToDefy);
-		Assert.True(Row(L.ingame_gridFacebook, "f2").thick.enabled);
+		Lists.friendsBeatenToDefy.Add("f1");
+		Lists.checkFriendsToDefy();
+		Assert.Equal(new[] { false, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(Lists.ingame_gridFacebook, id).thick.enabled));
+		Row(Lists.ingame_gridFacebook, "f1").OnClick();
+		Row(Lists.ingame_gridFacebook, "f2").OnClick();
+		Assert.Equal(new[] { "f2" }, Lists.friendsBeatenToDefy);
+		Assert.True(Row(Lists.ingame_gridFacebook, "f2").thick.enabled);
 	}
 
 	[Fact]
@@ -105,17 +105,17 @@ public class FacebookTests
 	{
 		Game(false, 50);
 		Connect();
-		L.showScreenFacebook(FacebookScreen.ingame_gameOver);
-		Assert.Equal(FacebookScreen.ingame_gameOver, L.actualFacebookScreen);
-		Assert.False(L.ingame_InviteButton.activeSelf);
+		Lists.showScreenFacebook(FacebookScreen.ingame_gameOver);
+		Assert.Equal(FacebookScreen.ingame_gameOver, Lists.actualFacebookScreen);
+		Assert.False(Lists.ingame_InviteButton.activeSelf);
 
 		UIGameManager.Instance.switchDisplay(enumGameRoot.GameOver);
-		L.showScreenFacebook(FacebookScreen.ingame_gameOver);
-		Assert.True(L.ingame_DefyButton.activeSelf);
-		L.showScreenFacebook(FacebookScreen.Nothing);
-		Transform camera = L.UIListFacebook.transform.GetChild(0);
+		Lists.showScreenFacebook(FacebookScreen.ingame_gameOver);
+		Assert.True(Lists.ingame_DefyButton.activeSelf);
+		Lists.showScreenFacebook(FacebookScreen.Nothing);
+		Transform camera = Lists.UIListFacebook.transform.GetChild(0);
 		Assert.False(camera.camera.enabled || camera.GetComponent<UICamera>().enabled);
-		foreach (Transform panel in L.panelFB.transform) Assert.False(panel.gameObject.activeSelf);
+		foreach (Transform panel in Lists.panelFB.transform) Assert.False(panel.gameObject.activeSelf);
 	}
 
 	/// <summary>NGUI's click on a button the player sees: an active object of that name.</summary>
@@ -136,7 +136,7 @@ public class FacebookTests
 	/// <summary>Game over at 200, a new best over the player's 100.</summary>
 	static void NewBest() { GameOverAt(200); }
 
-	static bool GameOverPanel { get { return L.ingame_InviteButton.activeInHierarchy && L.ingame_DefyButton.activeInHierarchy; } }
+	static bool GameOverPanel { get { return Lists.ingame_InviteButton.activeInHierarchy && Lists.ingame_DefyButton.activeInHierarchy; } }
 
 	[Fact]
 	public void AtGameOverTheConnectButtonSignsInAndInviteInvitesTheFriends()
@@ -146,14 +146,14 @@ public class FacebookTests
 		GameManager.instance.gameOver(false, false);
 		Click("ingame_ConnectButton");
 		Assert.False(FB.IsLoggedIn);
-		Assert.True(L.ingame_ConnectButton.activeInHierarchy);
+		Assert.True(Lists.ingame_ConnectButton.activeInHierarchy);
 
 		FB.account = "me";
 		Click("ingame_ConnectButton");
 		Engine.RunFor(0.3f);
 		Assert.True(FB.IsLoggedIn && GameOverPanel);
-		Assert.False(L.ingame_ConnectButton.activeSelf);
-		Assert.Equal(new[] { "f0", "f1", "f2" }, L.ingame_gridFacebook.GetComponentsInChildren<Score>(true).Select(s => s.userId).OrderBy(s => s));
+		Assert.False(Lists.ingame_ConnectButton.activeSelf);
+		Assert.Equal(new[] { "f0", "f1", "f2" }, Lists.ingame_gridFacebook.GetComponentsInChildren<Score>(true).Select(s => s.userId).OrderBy(s => s));
 
 		Click("ingame_InviteButton");
 		Assert.Equal(new[] { "f0", "f1", "f2" }, Assert.Single(FB.invitations).to.OrderBy(s => s));
@@ -166,9 +166,9 @@ public class FacebookTests
 		Game(false, 150, 180, 300);
 		Connect();
 		NewBest();
-		Assert.True(L.askForPermissionsScore.activeInHierarchy);
+		Assert.True(Lists.askForPermissionsScore.activeInHierarchy);
 		Click("askForPermissionsScore_yes");
-		Assert.True(L.askForPermissionsScore.activeInHierarchy);
+		Assert.True(Lists.askForPermissionsScore.activeInHierarchy);
 		Click("askForPermissionsScore_no");
 		Engine.RunFor(0.3f);
 		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf);
@@ -177,14 +177,14 @@ public class FacebookTests
 
 		Click("ingame_DefyButton");
 		Engine.RunFor(0.3f);
-		Assert.True(L.defyUI.activeInHierarchy);
-		Assert.Equal(new[] { true, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(L.ingame_gridFacebook, id).thick.enabled));
-		Row(L.ingame_gridFacebook, "f0").SendMessage("OnClick");
+		Assert.True(Lists.defyUI.activeInHierarchy);
+		Assert.Equal(new[] { true, true, false }, new[] { "f0", "f1", "f2" }.Select(id => Row(Lists.ingame_gridFacebook, id).thick.enabled));
+		Row(Lists.ingame_gridFacebook, "f0").SendMessage("OnClick");
 		Click("defyUIdefyButton");
 		Assert.Equal(new[] { "f1" }, Assert.Single(FB.requests).to);
 		Engine.RunFor(0.3f);
 		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf);
-		Assert.False(L.defyUI.activeSelf);
+		Assert.False(Lists.defyUI.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
 
@@ -197,14 +197,14 @@ public class FacebookTests
 		NewBest();
 		Click("askForPermissionsScore_yes");
 		Assert.Equal(200, FB.scores["me"]);
-		Assert.True(L.ingame_brag.activeInHierarchy);
+		Assert.True(Lists.ingame_brag.activeInHierarchy);
 
 		Click("inGameBrag_brag");
 		FB.Message post = Assert.Single(FB.posts);
 		Assert.Equal(new[] { "me" }, post.to);
 		Assert.Contains("200", post.text);
 		Engine.RunFor(0.3f);
-		Assert.True(GameOverPanel && !L.ingame_brag.activeSelf);
+		Assert.True(GameOverPanel && !Lists.ingame_brag.activeSelf);
 		Assert.Empty(Engine.exceptions);
 	}
 
@@ -221,7 +221,7 @@ public class FacebookTests
 		Assert.Equal(100, FB.scores["me"]);
 		FB.scores["me"] = 0;
 		Engine.RunFor(0.3f);
-		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf && !L.askForPermissionsScore.activeSelf);
+		Assert.True(GameOverPanel && UIGameManager.Instance.UIRootGameOver.activeSelf && !Lists.askForPermissionsScore.activeSelf);
 		Assert.Equal(0, FB.scores["me"]);
 		Assert.Empty(Engine.exceptions);
 	}
@@ -233,7 +233,7 @@ public class FacebookTests
 		Connect();
 		NewBest();
 		Click("inGameBrag_dontBrag");
-		Assert.True(GameOverPanel && !L.ingame_brag.activeSelf);
+		Assert.True(GameOverPanel && !Lists.ingame_brag.activeSelf);
 		Assert.Empty(FB.posts);
 	}
 }

@@ -1,12 +1,12 @@
 using ELLEDEX.Managers;
 using UnityEngine;
 using Xunit;
-using T = DialogButton.buttonType;
+using ButtonType = DialogButton.buttonType;
 
 public class RateDialogTests
 {
 	static DialogBox Box { get { return DialogBoxDemoControlScript.instance.dialbox; } }
-	static void Click(T t) { DialogBoxDemoControlScript.instance.buttons[(int)t].SendMessage("OnClick"); }
+	static void Click(ButtonType t) { DialogBoxDemoControlScript.instance.buttons[(int)t].SendMessage("OnClick"); }
 
 	[Fact]
 	public void GameOverAsksForRateUntilYes()
@@ -19,7 +19,7 @@ public class RateDialogTests
 		Assert.Equal(TextManager.GetText("res_noask"), Box.noAskLabel.text);
 		UIRootGameOverManager.Instance.showAskForRate();
 		Assert.True(Box.gameObject.activeSelf);
-		Click(T.DIALOGUE_YES);
+		Click(ButtonType.DIALOGUE_YES);
 		Assert.True(SoundManager.Instance.getAudioSource("sfx_menu_pause").isPlaying);
 		Assert.Contains(up.Phone.calls, c => c.method == "showGooglePlayGamePage");
 		Assert.True(PlayerPrefs.GetInt("dontaskagain") == 1 && PlayerPrefs.GetInt("isFirstAskForRate") == 1);
@@ -33,7 +33,7 @@ public class RateDialogTests
 	public void NoAndCloseOnlyCloseAskStopsValidOnlyClosesValidDialogs()
 	{
 		Launch.Game();
-		foreach (T t in new[] { T.DIALOGUE_NO, T.DIALOGUE_CLOSE })
+		foreach (ButtonType t in new[] { ButtonType.DIALOGUE_NO, ButtonType.DIALOGUE_CLOSE })
 		{
 			Box.open();
 			Click(t);
@@ -41,13 +41,13 @@ public class RateDialogTests
 		}
 		Assert.True(PlayerPrefs.GetInt("dontaskagain") == 0 && PlayerPrefs.GetInt("isFirstAskForRate") == 1);
 		Box.open();
-		Click(T.DIALOGUE_VALID);
+		Click(ButtonType.DIALOGUE_VALID);
 		Assert.True(Box.gameObject.activeSelf);
 		Box.type = DialogBox.DialogType.TYPE_VALID;
-		Click(T.DIALOGUE_VALID);
+		Click(ButtonType.DIALOGUE_VALID);
 		Assert.False(Box.gameObject.activeSelf);
 		Box.open();
-		Click(T.DIALOGUE_ASK);
+		Click(ButtonType.DIALOGUE_ASK);
 		Assert.True(PlayerPrefs.GetInt("dontaskagain") == 1 && !Box.gameObject.activeSelf);
 	}
 }
